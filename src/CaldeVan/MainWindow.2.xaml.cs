@@ -12,7 +12,6 @@ using FontFamily = System.Windows.Media.FontFamily;
 using ImageSource = System.Windows.Media.ImageSource;
 
 using NamedPipeWrapper;
-using AutoUpgrade;
 using GaltaRia;
 using static GaltaRia.Alririo_NamePiped_API;
 

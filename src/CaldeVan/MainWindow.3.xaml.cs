@@ -6,7 +6,6 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 
 using System.Windows.Navigation;
-using AutoUpgradeTool;
 using System.Management;
 using System.Threading;
 using GaltaRia;

@@ -7,10 +7,8 @@ using System.Resources;
 using Microsoft.Win32;
 using System.Management;
 using System.Windows.Interop;
-using AutoUpgradeTool;
 using GaltaRia;
 using CSCore;
-using CSCore.CoreAudioAPI;
 
 namespace CaldeVan
 {

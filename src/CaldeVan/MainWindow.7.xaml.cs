@@ -1,4 +1,3 @@
-using AutoUpgradeTool;
 using Microsoft.Win32;
 using NamedPipeWrapper;
 using System.IO.Pipes;
@@ -6,7 +5,6 @@ using System.Management;
 using System.Security.Principal;
 using System.Windows;
 using System.Windows.Controls;
-using CaldeVan.Device;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.CompilerServices;
 namespace CaldeVan

@@ -1,12 +1,8 @@
 using System.Windows;
 using System.ComponentModel;
-using Basic_Color_Control;
-using Basic_Speed_Control;
-using Basic_Direction_Control;
 using System;
 using Microsoft.Win32;
 using System.Windows.Media;
-using AutoUpgradeTool;
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Management;
