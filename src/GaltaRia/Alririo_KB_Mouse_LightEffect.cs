@@ -1473,5 +1473,65 @@ namespace GaltaRia
         int[] R_GM310 = new int[18];
         int[] G_GM310 = new int[18];
         int[] B_GM310 = new int[18];
+
+        /// <summary>
+        /// GM310 effect code for each GB100 style index, from the GM310 effect constants.
+        /// </summary>
+        static readonly int[] GM310_Effect_of_Style =
+        {
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Static,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Breathing,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Filling,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Motion_point,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Shifting,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Spectrum,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Star,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Wave,
+            Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Zoom
+        };
+
+        int AYY_R;
+        int AYY_G;
+        int AYY_B;
+        int AYY_Brightness;
+        int AYY_Effect = Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Static;
+        int AYY_Speed;
+
+        /// <summary>
+        /// The Mouse_AYY_ members stage the GM310 mouse's colour, UI brightness level, GB100 style
+        /// index and UI speed level; Mouse_AYY_Apply sends them.
+        /// </summary>
+        public void Mouse_AYY_ColorProfile(int set_color_R, int set_color_G, int set_color_B)
+        {
+            AYY_R = set_color_R;
+            AYY_G = set_color_G;
+            AYY_B = set_color_B;
+        }
+
+        public void Mouse_AYY_Brightness(int UI_Brightness_Level)
+        {
+            AYY_Brightness = Basic_Lighting_Control.GM310_Brightness_Level_Mapping(UI_Brightness_Level);
+        }
+
+        public void Mouse_AYY_StyleEffect(int lighting_style)
+        {
+            if (lighting_style >= 0 && lighting_style < GM310_Effect_of_Style.Length)
+                AYY_Effect = GM310_Effect_of_Style[lighting_style];
+        }
+
+        public void Mouse_AYY_Speed(int UI_Speed_Level)
+        {
+            AYY_Speed = Basic_Lighting_Control.GM310_Speed_Level_Mapping(UI_Speed_Level);
+        }
+
+        public void Mouse_AYY_Apply()
+        {
+            int hid_index = LED_Control_API.Alririo_Get_GM310_Target_HID_Index();
+            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(AYY_Effect, hid_index);
+            LED_Control_API.Alririo_Apply_GM310_LED_Enable_Color_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Enable_Color_Control, hid_index);
+            LED_Control_API.Alririo_Apply_GM310_LED_Color_Control(AYY_R, AYY_G, AYY_B, hid_index);
+            LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(AYY_Brightness, hid_index);
+            LED_Control_API.Alririo_Apply_GM310_LED_Speed_Control(AYY_Speed, hid_index);
+        }
     }
 }

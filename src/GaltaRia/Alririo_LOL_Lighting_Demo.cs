@@ -23,7 +23,7 @@ namespace GaltaRia
         [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         static extern uint RegisterWindowMessage(string lpString);//x register windows message
 
-        Alririo_KB_Mouse_LightEffect_Ixsafen KB_Mouse_Control = new Alririo_KB_Mouse_LightEffect_Ixsafen();
+        Alririo_KB_Mouse_LightEffect KB_Mouse_Control = new Alririo_KB_Mouse_LightEffect();
 
         Light_Setting Gangplank_Skill_4;
         Light_Setting Lucian_Skill_4;
