@@ -1,5 +1,5 @@
 using System.Windows;
-using CaldeVan.GaltaRia;
+using GaltaRia;
 
 namespace CaldeVan
 {
@@ -90,6 +90,7 @@ namespace CaldeVan
             // and index i in the style list always describe the same device and the same checkbox
             // slot.
             Current_Connected_Devices_GUI_Style_List.Clear();
+            Current_Device_List.Clear();
 
             // Counts the devices added below. The checkbox layout further down is chosen from
             // Connected_Device_Number, not from this count.
