@@ -714,19 +714,19 @@ namespace GaltaRia
                 Set_Target_Lighting_Device(Left_Lighting_Device, Left_R, Left_G, Left_B, Left_LED_Num);
                 Thread.Sleep(USB_COMMAND_LATENCY);
 
-                // If the left device is a hub port, the right and top colors are sent together to
-                // the right device as one strip. The right LEDs come first and the top LEDs
-                // follow. Any other left device gets only the right color.
-                if ((string.Compare("CG437K P: Port1", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("CG437K P: Port2", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("CG437K P: Port3", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("CG437K P: Port4", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port2, Left_Lighting_Device, true) == 0) ||
-                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port3, Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port1", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port2", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port3", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port4", Left_Lighting_Device, true) == 0))
+                // If the right device is a hub port, the right and top colors are sent together to
+                // it as one strip. The right LEDs come first and the top LEDs follow. Any other
+                // right device gets only the right color.
+                if ((string.Compare("CG437K P: Port1", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("CG437K P: Port2", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("CG437K P: Port3", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("CG437K P: Port4", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port2, Right_Lighting_Device, true) == 0) ||
+                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port3, Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port1", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port2", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port3", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port4", Right_Lighting_Device, true) == 0))
                 {
                     Set_Target_Lighting_Device_Profile_3(Right_Lighting_Device, Right_R, Right_G, Right_B, Right_LED_Num, Top_R, Top_G, Top_B, Top_LED_Num);
                 }
@@ -809,16 +809,16 @@ namespace GaltaRia
                 Set_Target_Lighting_Device(Left_Lighting_Device, Left_R, Left_G, Left_B, Left_LED_Num);
                 Thread.Sleep(USB_COMMAND_LATENCY);
 
-                if ((string.Compare("CG437K P: Port1", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("CG437K P: Port2", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("CG437K P: Port3", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("CG437K P: Port4", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port2, Left_Lighting_Device, true) == 0) ||
-                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port3, Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port1", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port2", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port3", Left_Lighting_Device, true) == 0) ||
-                    (string.Compare("GH300: Port4", Left_Lighting_Device, true) == 0))
+                if ((string.Compare("CG437K P: Port1", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("CG437K P: Port2", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("CG437K P: Port3", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("CG437K P: Port4", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port2, Right_Lighting_Device, true) == 0) ||
+                    (string.Compare(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port3, Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port1", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port2", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port3", Right_Lighting_Device, true) == 0) ||
+                    (string.Compare("GH300: Port4", Right_Lighting_Device, true) == 0))
                 {
                     Set_Target_Lighting_Device_Profile_3(Right_Lighting_Device, Right_R, Right_G, Right_B, Right_LED_Num, Top_R, Top_G, Top_B, Top_LED_Num);
                 }
