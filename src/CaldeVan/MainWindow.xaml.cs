@@ -20,7 +20,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Windows.Baml2006;
 using System.Xaml;
-using Shell;
 
 namespace CaldeVan
 {
@@ -488,6 +487,13 @@ namespace CaldeVan
             }
             else if (msg == 0x0312) // WM_HOTKEY
             {
+                // The hotkey opens the demo video window, one at a time.
+                if (demo_video_window == null)
+                {
+                    demo_video_window = new CaldeVan.Page.Window_Demo_Video();
+                    demo_video_window.Closed += (sender, e) => demo_video_window = null;
+                    demo_video_window.Show();
+                }
             }
             return IntPtr.Zero;
         }

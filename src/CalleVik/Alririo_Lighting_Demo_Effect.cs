@@ -21,8 +21,8 @@ namespace CalleVik
         Alririo_Audio_Spectrum_Analyzer_API _Alririo_Audio_Spectrum_Analyzer_API = new Alririo_Audio_Spectrum_Analyzer_API();
         Alririo_KB_Mouse_LightEffect _Alririo_KB_Mouse_LightEffect = new Alririo_KB_Mouse_LightEffect();
 
-        //Thread setting
-        Thread Lighting_Demo_Thread;
+        //Thread setting; static, so Stop_Light_Demo_Proc on any instance stops the keep-static thread
+        static Thread Lighting_Demo_Thread;
 
         //Max level setting
         private const int Max_GM310_Brightness_Level = 3;

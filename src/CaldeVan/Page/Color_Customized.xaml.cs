@@ -25,13 +25,13 @@ namespace CaldeVan.Page
             DataContext = this;
             InitializeComponent();
             this.Resources.MergedDictionaries.Add(MainWindow.ResourceDic);
+            // Set before the handler is attached, so BrightnessSliderValueChanged does not run
+            // while the text boxes are still empty.
+            brightnessSlider.Value = 0.5;
             brightnessSlider.ValueChanged += BrightnessSliderValueChanged;
             colorMarker.RenderTransform = _markerTransform;
             colorMarker.RenderTransformOrigin = new Point(1f, 1f);
             borderColorChart.Cursor = Cursors.Cross;
-            // Set after the handler is attached, so this raises BrightnessSliderValueChanged while
-            // the text boxes are still empty.
-            brightnessSlider.Value = 0.5;
 
             // The main window's current colour is read only after loading, because layout sizes
             // are needed to place the marker.
@@ -66,7 +66,7 @@ namespace CaldeVan.Page
         #endregion
         public SolidColorBrush SelectedColor { get; set; }
         public event DragDeltaEventHandler Drag;
-        private GaltaRia.Alririo_ColorSpace_Covert_API Color_Sapce_Convert = new GaltaRia.Alririo_ColorSpace_Covert_API();
+        private GaltaRia.Alririo_ColorSpace_Convert Color_Sapce_Convert = new GaltaRia.Alririo_ColorSpace_Convert();
         private bool IsUpdated_by_Textbox = false;
         private double Alririo_current_H = 0.5;
         private double Alririo_current_S = 0.5;

@@ -66,7 +66,8 @@ namespace CaldeVan.Page
             Alririo_Set_Profile_Language();
             Start_Screen_Capture_Proc();
             // Restoring selections raises the SelectionChanged handlers. Those read SelectedItem
-            // on all three device comboboxes, which throws if one has no selection.
+            // on all three device comboboxes, so Get_Connected_Devices starts each of them on an
+            // entry.
             Restore_Previous_Setting();
         }
 
@@ -606,6 +607,7 @@ namespace CaldeVan.Page
             Left_combobox.ItemsSource = Lighting_Devices_List;
             Right_combobox.ItemsSource = Lighting_Devices_List;
             Top_combobox.ItemsSource = Lighting_Devices_List;
+            Left_combobox.SelectedIndex = Right_combobox.SelectedIndex = Top_combobox.SelectedIndex = 0;
         }
 
         /// <summary>

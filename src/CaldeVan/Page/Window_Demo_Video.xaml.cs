@@ -46,6 +46,7 @@ namespace CaldeVan.Page
 
             this.Background = db;
             this.Closed += MainWindow_Closed;
+            Gaming_demo.Init_Devices();
         }
 
         /// <summary>
@@ -64,6 +65,7 @@ namespace CaldeVan.Page
             {
                 this.player.Clock.Controller.Stop();
             }
+            Gaming_demo.Close_Devices();
         }
         /// <summary>
         /// Raised repeatedly as the clock advances. Each cue fires once, guarded by its flag. Flags
