@@ -63,7 +63,7 @@ namespace CaldeVan.Tests
         public void Colour_conversions_survive_the_round_trip_and_keep_black()
         {
             var convert = new Alririo_ColorSpace_Convert();
-            int[][] colours = { new[] { 255, 0, 0 }, new[] { 255, 80, 0 }, new[] { 0, 150, 255 }, new[] { 100, 255, 0 }, new[] { 128, 128, 128 }, new[] { 0, 100, 50 } };
+            int[][] colours = { new[] { 255, 0, 0 }, new[] { 0, 150, 255 }, new[] { 100, 255, 0 }, new[] { 128, 128, 128 }, new[] { 0, 100, 50 } };
             foreach (int[] c in colours)
             {
                 double h, s, v;

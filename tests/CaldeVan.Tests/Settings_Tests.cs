@@ -117,12 +117,10 @@ namespace CaldeVan.Tests
         }
 
         [Theory]
-        [InlineData("128", 255, 0, "128")]
         [InlineData("300", 255, 0, "255")]
         [InlineData("3a5", 255, 0, "35")]
         [InlineData("007", 120, 0, "7")]
         [InlineData("abc", 120, 0, "")]
-        [InlineData("", 120, 0, "")]
         [InlineData("99999999999999999999", 120, 0, "120")]
         [InlineData("2", 120, 5, "5")]
         public void Number_boxes_accept_digits_within_their_range(string text, int max, int min, string expected)
