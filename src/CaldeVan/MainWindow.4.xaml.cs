@@ -91,6 +91,7 @@ namespace CaldeVan
             // slot.
             Current_Connected_Devices_GUI_Style_List.Clear();
             Current_Device_List.Clear();
+            Device_UI_Index = 0;
 
             // Counts the devices added below. The checkbox layout further down is chosen from
             // Connected_Device_Number, not from this count.
@@ -786,9 +787,9 @@ namespace CaldeVan
             {
                 for (int i = 0; i < Current_Connected_Devices_Model_List.Count; i++)
                 {
-                    // The flag is not reset between devices. When a read fails, the box takes the
-                    // value left by the previous device, and the first device takes the initial
-                    // true.
+                    // Each device starts from on, the same fallback as the enable flags, so a
+                    // device with no saved value shows checked.
+                    Get_Device_CheckStatus_From_Registry = true;
                     AlririoReadWriteRegistry.AlririoGetDeviceStatus_from_Registry(Current_Connected_Devices_Model_List[i], ref Get_Device_CheckStatus_From_Registry);
                     // Only indices 0 to 6 map to a checkbox. Later devices are still read from the
                     // registry, but nothing is shown for them.

@@ -127,8 +127,9 @@ namespace CaldeVan
         }
 
         /// <summary>
-        /// Switches the device named by the slot label on or off, in MainWindow and in the effect
-        /// and music engines, and sends the applied setting again while the lights are on.
+        /// Switches the device named by the slot label on or off, in MainWindow, on its
+        /// Current_Device_List entry and in the effect and music engines, and sends the applied
+        /// setting again while the lights are on.
         /// </summary>
         private void Set_Current_Device_ON_OFF_by_UI(string model, bool on)
         {
@@ -181,6 +182,14 @@ namespace CaldeVan
             else
             {
                 return;
+            }
+
+            foreach (var device in Current_Device_List)
+            {
+                if (string.Compare(device.Device_Name, model, true) == 0)
+                {
+                    device.IsChecked = on;
+                }
             }
 
             if (on)

@@ -53,12 +53,13 @@ namespace GaltaRia
         }
 
         /// <summary>
-        /// The latest bars, all 0 while nothing is captured.
+        /// The latest bars, all 0 while nothing is captured or no sound came since this instance
+        /// last asked.
         /// </summary>
         public float[] Alririo_Get_Audio_Spectrum_Bars(int bar_count)
         {
             BasicSpectrumProvider provider = Spectrum_Provider;
-            return provider == null ? new float[bar_count] : Get_Spectrum_Bars(provider, bar_count);
+            return provider == null ? new float[bar_count] : Get_Spectrum_Bars(provider, this, bar_count);
         }
 
         /// <summary>
@@ -80,13 +81,16 @@ namespace GaltaRia
 
         /// <summary>
         /// Splits MIN_FREQUENCY to MAX_FREQUENCY into bar_count bands of equal width on a log scale;
-        /// each bar is the loudest bin of its band, in dB, scaled to 0..1.
+        /// each bar is the loudest bin of its band, in dB, scaled to 0..1. All bars are 0 when no
+        /// samples were added since the reader (context) last asked: loopback capture delivers
+        /// nothing while the PC plays nothing.
         /// </summary>
-        internal static float[] Get_Spectrum_Bars(BasicSpectrumProvider provider, int bar_count)
+        internal static float[] Get_Spectrum_Bars(BasicSpectrumProvider provider, object context, int bar_count)
         {
             var fft = new float[(int)FFT_SIZE];
-            provider.GetFftData(fft);
             var bars = new float[bar_count];
+            if (!provider.GetFftData(fft, context))
+                return bars;
             for (int bar = 0; bar < bar_count; bar++)
             {
                 int first = provider.GetFftBandIndex((float)Band_Edge(bar, bar_count));

@@ -52,16 +52,16 @@ namespace GaltaRia
     }
 
     /// <summary>
-    /// Effect codes shared by the GK300 keyboard and the GM310 mouse commands. Breath, Static,
-    /// Wave and Off are the GK300 codes; Reactive is the motion-point code of both devices.
+    /// Effect codes of the GK300 keyboard and GM310 mouse commands. With these values the effect
+    /// table in MainWindow sends each basic effect its Lighting_Effect_GK300_* code.
     /// </summary>
     enum GK300_310_LED_Mode
     {
-        Breath = Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Breathing,
-        Static = Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Static,
-        Wave = Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Wave,
-        Reactive = Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Motion_point,
-        Off = Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Disable
+        Static = 0,
+        Breath = 1,
+        Reactive = 3,
+        Wave = 4,
+        Off = 5
     }
 
     enum GK300_310_LED_Color_Control_Mode
