@@ -216,6 +216,13 @@ namespace CaldeVan
             DataContext = this;
 
             InitializeComponent();
+            // Attached here, as the colour page does with its slider: the initial XAML values
+            // would run these handlers while the controls they read are not created yet.
+            slider_Brightness.ValueChanged += slider_Brightness_ValueChanged;
+            slider_Speed.ValueChanged += slider_Speed_ValueChanged;
+            Color_Button1.Checked += Color_Button_Checked;
+            // The frame starts on a blank entry, so each page opened in it has one to go back to.
+            frame_main_page.Navigate(new Grid());
             SetAppLanguage();
             Alririo_Set_Lighting_Mode_Language();
             Alririo_Set_Basic_Light_Effect_List_Language();
