@@ -22,6 +22,8 @@ namespace CaldeVan
             // False means another copy already owns the name, so this launch exits.
             if (!createMutex)
             {
+                // WPF reads StartupUri after OnStartup, so without this the main window is built.
+                StartupUri = null;
                 Application.Current.Shutdown();
             }
             base.OnStartup(e);
