@@ -59,9 +59,13 @@ namespace AutoUpgradeLib
                 if (e.Cancelled)
                     return;
                 ServerStateChanged?.Invoke(null, EventArgs.Empty);
+                // The close event tells that a shown result was closed, so a start-up check that
+                // shows nothing raises none.
                 if (!SetbackgroundUpdate || IsWithNewversion())
+                {
                     Show_Result();
-                UpdateFormCloseChanged?.Invoke(null, EventArgs.Empty);
+                    UpdateFormCloseChanged?.Invoke(null, EventArgs.Empty);
+                }
             };
             QueryServer_backgroundworker = worker;
             worker.RunWorkerAsync();

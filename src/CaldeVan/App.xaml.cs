@@ -22,9 +22,13 @@ namespace CaldeVan
             // False means another copy already owns the name, so this launch exits.
             if (!createMutex)
             {
-                // WPF reads StartupUri after OnStartup, so without this the main window is built.
-                StartupUri = null;
                 Application.Current.Shutdown();
+            }
+            else
+            {
+                // WPF loads StartupUri after OnStartup, so only the copy that holds the name sets
+                // it and builds the main window; App.xaml names none.
+                StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
             }
             base.OnStartup(e);
         }
