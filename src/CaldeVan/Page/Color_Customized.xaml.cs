@@ -265,13 +265,10 @@ namespace CaldeVan.Page
         {
             if (!IsUpdated_by_Textbox)
             {
-                int R = Convert.ToUInt16(TextBox_R.Text);
-                int G = Convert.ToUInt16(TextBox_G.Text);
-                int B = Convert.ToUInt16(TextBox_B.Text);
+                int R, G, B;
 
-                // The R, G, B values parsed above are overwritten by HlsToRgb, so the parse only
-                // serves to throw on empty or non-numeric text; the slider value becomes the
-                // lightness while hue and saturation stay as last picked.
+                // The slider value becomes the lightness while hue and saturation stay as last
+                // picked, so the boxes are not read: one may be empty while it has focus.
                 Color_Sapce_Convert.HlsToRgb((Alririo_current_H * 360), (float)e.NewValue, Alririo_current_S, out R, out G, out B);
                 CurrentColor = Color.FromRgb((byte)R, (byte)G, (byte)B);
                 currentColorBorder.Background = new SolidColorBrush(CurrentColor);
@@ -281,7 +278,8 @@ namespace CaldeVan.Page
             }
             // The flag is cleared after every change so only the one slider update caused by
             // Update_RGB_UI_by_TextBox is skipped; without it, setting the slider there would
-            // recompute RGB from lightness and overwrite the typed values.
+            // recompute RGB from lightness and overwrite the typed values. Update_RGB_UI_by_TextBox
+            // also clears it itself, for when the value does not change and no event is raised.
             IsUpdated_by_Textbox = false;
         }
         private void Update_RGB_UI_by_TextBox()
@@ -311,8 +309,10 @@ namespace CaldeVan.Page
             _markerTransform.X = x - ((double)borderColorChart.ActualWidth / 2);
             _markerTransform.Y = y - ((double)borderColorChart.ActualHeight / 2);
             // Setting the value here raises BrightnessSliderValueChanged, which ignores this
-            // change because IsUpdated_by_Textbox is set.
+            // change because IsUpdated_by_Textbox is set. An equal value raises nothing, so the
+            // flag is cleared here too, or the user's next slider change would be skipped.
             brightnessSlider.Value = I;
+            IsUpdated_by_Textbox = false;
             UpdateSlider(H, S, 0.5);
 
             Alririo_current_H = H;
