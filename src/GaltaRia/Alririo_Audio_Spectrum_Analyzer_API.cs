@@ -19,10 +19,19 @@ namespace GaltaRia
         /// </summary>
         private const double MIN_DB = -90;
         private const double MAX_DB = -12;
+        /// <summary>
+        /// Loopback capture hands samples over about every 50 ms while sound plays and none while
+        /// the PC plays nothing, so only a gap of two 100 ms capture buffers counts as silence.
+        /// </summary>
+        internal const int SILENCE_MS = 200;
 
         private static readonly object Capture_Lock = new object();
         private static WasapiLoopbackCapture Capture;
         private static BasicSpectrumProvider Spectrum_Provider;
+        /// <summary>
+        /// Environment.TickCount when the capture last handed over samples.
+        /// </summary>
+        private static int Last_Samples_Tick;
 
         public void Alririo_Start_Audio_Spectrum_Capture()
         {
@@ -33,7 +42,12 @@ namespace GaltaRia
                 Capture = new WasapiLoopbackCapture();
                 WaveFormat format = Capture.WaveFormat;
                 var provider = new BasicSpectrumProvider(format.Channels, format.SampleRate, FFT_SIZE);
-                Capture.DataAvailable += (sender, e) => Add_Samples(provider, e.Buffer, e.BytesRecorded, format);
+                Capture.DataAvailable += (sender, e) =>
+                {
+                    if (e.BytesRecorded > 0)
+                        Last_Samples_Tick = Environment.TickCount;
+                    Add_Samples(provider, e.Buffer, e.BytesRecorded, format);
+                };
                 Spectrum_Provider = provider;
                 Capture.StartRecording();
             }
@@ -53,13 +67,12 @@ namespace GaltaRia
         }
 
         /// <summary>
-        /// The latest bars, all 0 while nothing is captured or no sound came since this instance
-        /// last asked.
+        /// The latest bars, all 0 while nothing is captured or no sound came for SILENCE_MS.
         /// </summary>
         public float[] Alririo_Get_Audio_Spectrum_Bars(int bar_count)
         {
             BasicSpectrumProvider provider = Spectrum_Provider;
-            return provider == null ? new float[bar_count] : Get_Spectrum_Bars(provider, this, bar_count);
+            return provider == null ? new float[bar_count] : Get_Spectrum_Bars(provider, unchecked(Environment.TickCount - Last_Samples_Tick), bar_count);
         }
 
         /// <summary>
@@ -81,16 +94,17 @@ namespace GaltaRia
 
         /// <summary>
         /// Splits MIN_FREQUENCY to MAX_FREQUENCY into bar_count bands of equal width on a log scale;
-        /// each bar is the loudest bin of its band, in dB, scaled to 0..1. All bars are 0 when no
-        /// samples were added since the reader (context) last asked: loopback capture delivers
-        /// nothing while the PC plays nothing.
+        /// each bar is the loudest bin of its band, in dB, scaled to 0..1. All bars are 0 when the
+        /// last samples came more than SILENCE_MS before (ms_since_samples): loopback capture
+        /// delivers nothing while the PC plays nothing.
         /// </summary>
-        internal static float[] Get_Spectrum_Bars(BasicSpectrumProvider provider, object context, int bar_count)
+        internal static float[] Get_Spectrum_Bars(BasicSpectrumProvider provider, int ms_since_samples, int bar_count)
         {
             var fft = new float[(int)FFT_SIZE];
             var bars = new float[bar_count];
-            if (!provider.GetFftData(fft, context))
+            if (ms_since_samples > SILENCE_MS)
                 return bars;
+            provider.GetFftData(fft);
             for (int bar = 0; bar < bar_count; bar++)
             {
                 int first = provider.GetFftBandIndex((float)Band_Edge(bar, bar_count));

@@ -33,7 +33,7 @@ namespace CaldeVan.Tests
             byte[] sine = Sine_Bytes(1000, 0.8f, 2, 4096);
 
             Alririo_Audio_Spectrum_Analyzer_API.Add_Samples(provider, sine, sine.Length, format);
-            float[] bars = Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, this, BAR_COUNT);
+            float[] bars = Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, 0, BAR_COUNT);
 
             int expected = Enumerable.Range(0, BAR_COUNT).First(bar => Alririo_Audio_Spectrum_Analyzer_API.Band_Edge(bar + 1, BAR_COUNT) > 1000);
             Assert.Equal(BAR_COUNT, bars.Length);
@@ -52,27 +52,26 @@ namespace CaldeVan.Tests
                 BitConverter.GetBytes((short)(20000 * Math.Sin(2 * Math.PI * 5000.0 * i / SAMPLE_RATE))).CopyTo(bytes, i * 2);
 
             Alririo_Audio_Spectrum_Analyzer_API.Add_Samples(provider, bytes, bytes.Length, format);
-            float[] bars = Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, this, BAR_COUNT);
+            float[] bars = Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, 0, BAR_COUNT);
 
             int expected = Enumerable.Range(0, BAR_COUNT).First(bar => Alririo_Audio_Spectrum_Analyzer_API.Band_Edge(bar + 1, BAR_COUNT) > 5000);
             Assert.Equal(expected, Array.IndexOf(bars, bars.Max()));
         }
 
         [Fact]
-        public void Level_is_zero_when_silent_full_when_loud_and_zero_when_the_sound_stops()
+        public void Level_stays_full_between_capture_packets_and_falls_to_zero_after_the_silence_time()
         {
             var format = WaveFormat.CreateIeeeFloatWaveFormat(SAMPLE_RATE, 2);
             var provider = new BasicSpectrumProvider(2, SAMPLE_RATE, FftSize.Fft4096);
-            byte[] silence = new byte[4096 * 2 * 4];
-            Alririo_Audio_Spectrum_Analyzer_API.Add_Samples(provider, silence, silence.Length, format);
-            Assert.Equal(0, Alririo_Music_Sync.Music_Level(Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, this, BAR_COUNT)));
-
             byte[] loud = Sine_Bytes(200, 1f, 2, 4096);
             Alririo_Audio_Spectrum_Analyzer_API.Add_Samples(provider, loud, loud.Length, format);
-            Assert.InRange(Alririo_Music_Sync.Music_Level(Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, this, BAR_COUNT)), 0.95, 1.0);
+            Assert.InRange(Alririo_Music_Sync.Music_Level(Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, 0, BAR_COUNT)), 0.95, 1.0);
+
+            // Read again before the next capture packet: the latest samples still count.
+            Assert.InRange(Alririo_Music_Sync.Music_Level(Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, 40, BAR_COUNT)), 0.95, 1.0);
 
             // The sound stops: capture adds nothing more, and the level falls to 0.
-            Assert.Equal(0, Alririo_Music_Sync.Music_Level(Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, this, BAR_COUNT)));
+            Assert.Equal(0, Alririo_Music_Sync.Music_Level(Alririo_Audio_Spectrum_Analyzer_API.Get_Spectrum_Bars(provider, Alririo_Audio_Spectrum_Analyzer_API.SILENCE_MS + 50, BAR_COUNT)));
         }
 
         [Fact]
