@@ -483,6 +483,7 @@ namespace CaldeVan
                 Lunch_Overwolf.StartInfo.FileName = "C:\\Program Files (x86)\\Overwolf\\OverwolfLauncher.exe";
                 Lunch_Overwolf.StartInfo.Arguments = "-launchapp <OVERWOLF_APP_ID>";
                 Lunch_Overwolf.Start();
+                Lunch_Overwolf.Dispose();
             }
             
         }

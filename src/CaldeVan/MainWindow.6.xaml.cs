@@ -669,21 +669,19 @@ namespace CaldeVan
                     {
                         // A neutral grey on port 1 (R == G == B, all above zero) has its red
                         // scaled down before sending. For example, 200,200,200 becomes
-                        // 117,200,200. This rewrites the Current_R field, so ports 2 and 3 and the
-                        // later registry save also get the reduced red.
+                        // 117,200,200. Only port 1's copy is scaled, so ports 2 and 3 and the
+                        // later registry save keep the user's colour.
+                        int Port1_R = Current_R;
                         if( Current_R > 0 && Current_G > 0 && Current_B > 0 && Current_R == Current_G && Current_G == Current_B && Current_B == Current_R)
                         {
-                            // Truncating cast: 255 * 0.588 gives 149.94, which is stored as 149.
-                            // Because Current_R is changed in place, repeated calls with a grey
-                            // colour keep shrinking red, but only while the three channels are
-                            // still equal. After the first pass they no longer are.
-                            Current_R = (int)(Current_R * 0.5879999995231628);
+                            // Truncating cast: 255 * 0.588 gives 149.94, which is sent as 149.
+                            Port1_R = (int)(Current_R * 0.5879999995231628);
                         }
                         
                         // Port 1 uses the internal brightness mapping. Ports 2 and 3 use the
                         // external one, and the restore paths follow the same split.
                         LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_BOTTOM, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port1, LightingEffect_combobox.SelectedIndex,
-                        Current_R, Current_G, Current_B, Basic_Lighting_Control.ENE_Internal_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                        Port1_R, Current_G, Current_B, Basic_Lighting_Control.ENE_Internal_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
                         
                         Thread.Sleep(30);
                     }

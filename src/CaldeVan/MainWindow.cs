@@ -21,7 +21,9 @@ namespace CaldeVan
         private void Background_Detect_Lighting_Device()
         {
             // Handlers are attached before RunWorkerAsync, so the completion handler is in place
-            // when the run finishes.
+            // when the run finishes. They are detached first, so a later call leaves one of each.
+            background_Detect_Lighting_Device.DoWork -= background_Detect_Lighting_Device_working;
+            background_Detect_Lighting_Device.RunWorkerCompleted -= background_Detect_Lighting_Device_WorkerCompleted;
             background_Detect_Lighting_Device.DoWork += background_Detect_Lighting_Device_working;
             background_Detect_Lighting_Device.RunWorkerCompleted += background_Detect_Lighting_Device_WorkerCompleted;
             background_Detect_Lighting_Device.WorkerSupportsCancellation = true;

@@ -280,9 +280,9 @@ namespace CaldeVan
             // Removes the message hook before the window goes away so no device or partner message
             // reaches a handler whose window is closing.
             hwndSource.RemoveHook(new HwndSourceHook(Alririo_WndProc));
-            // Runs the same hotkey call that OnSourceInitialized makes, passing the saved window
+            // Releases the hotkey that OnSourceInitialized registered, passing the saved window
             // handle.
-            GaltaRia.Alririo_HotKey.Alririo_RegisterHotKey(_windowHandle);
+            GaltaRia.Alririo_HotKey.Alririo_UnregisterHotKey(_windowHandle);
             DXGI_Histogram.Disable_DXGI_Process();
 
             Alririo_NamePiped_API.Close_NamePiped_Server();

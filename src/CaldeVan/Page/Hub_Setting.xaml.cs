@@ -270,17 +270,21 @@ namespace CaldeVan.Page
 
         private void Get_Hub_LED_Num(string device_name)
         {
-            // 15 is the starting value passed by reference to the first read.
+            // The value is reset to the default 15 before each read, so a port with no stored
+            // count does not show the previous port's count.
             int value = 15;
             AlririoReadWriteRegistry.Alririo_Get_Hub_LED_Num_from_Registry(device_name, 1, ref value);
             TextBox_LED_Num_1.Text = value.ToString();
 
+            value = 15;
             AlririoReadWriteRegistry.Alririo_Get_Hub_LED_Num_from_Registry(device_name, 2, ref value);
             TextBox_LED_Num_2.Text = value.ToString();
 
+            value = 15;
             AlririoReadWriteRegistry.Alririo_Get_Hub_LED_Num_from_Registry(device_name, 3, ref value);
             TextBox_LED_Num_3.Text = value.ToString();
 
+            value = 15;
             AlririoReadWriteRegistry.Alririo_Get_Hub_LED_Num_from_Registry(device_name, 4, ref value);
             TextBox_LED_Num_4.Text = value.ToString();
         }

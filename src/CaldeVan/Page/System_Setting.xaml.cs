@@ -60,6 +60,9 @@ namespace CaldeVan.Page
             // Stop the server query before leaving so it does not keep running for a page that is
             // gone.
             AutoUpdater.Cancel_QueryServer_backgroundwoker();
+            // A cancelled query raises no event, so this page's handlers are detached here.
+            AutoUpdater.ServerStateChanged -= ShowWaitingUI;
+            AutoUpdater.UpdateFormCloseChanged -= Reback_MainPage;
             if (NavigationService.CanGoBack)
             {
                 NavigationService.GoBack();
@@ -94,6 +97,9 @@ namespace CaldeVan.Page
         }
         public void Reback_MainPage(object sender, EventArgs e)
         {
+            // Each check attaches both handlers, so they are detached once its result is closed.
+            AutoUpdater.ServerStateChanged -= ShowWaitingUI;
+            AutoUpdater.UpdateFormCloseChanged -= Reback_MainPage;
             this.Dispatcher.Invoke(() =>
             {
                 image_waiting_gif_Alririo.Visibility = Visibility.Hidden;

@@ -59,11 +59,12 @@ namespace CaldeVan.Page
         }
         private void MainWindow_Closed(object sender, EventArgs e)
         {
-            // Stop the clock on close so playback ends with the window; skipped when it is already
-            // stopped.
+            // Stop the clock and the demo lighting on close so neither outlives the window;
+            // skipped when the clock is already stopped.
             if (player.Clock.CurrentState != ClockState.Stopped)
             {
                 this.player.Clock.Controller.Stop();
+                Form.Demo_Stop_Lighting();
             }
             Gaming_demo.Close_Devices();
         }
