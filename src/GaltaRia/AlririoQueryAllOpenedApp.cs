@@ -104,7 +104,8 @@ namespace GaltaRia
                 ManagementObject mo = (from ManagementObject process in
                                            searcher.Get()
                                        select process).FirstOrDefault();
-                ExecutablePath = (string)mo["ExecutablePath"];
+                // No object comes back when the process has exited since the window was listed.
+                ExecutablePath = (string)mo?["ExecutablePath"];
             }
             // Windows whose executable path is null are not recorded.
             if (ExecutablePath != null)
@@ -115,8 +116,8 @@ namespace GaltaRia
                 try
                 {
                     DescriptionName = FileVersionInfo.GetVersionInfo(ExecutablePath).FileDescription;
-                    // An empty file description falls back to the process name.
-                    if (DescriptionName == "")
+                    // An empty or missing file description falls back to the process name.
+                    if (string.IsNullOrEmpty(DescriptionName))
                     {
                         DescriptionName = myProc.ProcessName;
                     }

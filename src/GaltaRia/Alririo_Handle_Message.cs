@@ -109,9 +109,17 @@ namespace GaltaRia
         [DllImport("user32.dll", SetLastError = true)]
         private static extern bool RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, int vk);
 
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
+
         public static void Alririo_RegisterHotKey(IntPtr hWnd)
         {
             RegisterHotKey(hWnd, HOTKEY_ID, MOD_CONTROL | MOD_ALT, VK_D);
+        }
+
+        public static void Alririo_UnregisterHotKey(IntPtr hWnd)
+        {
+            UnregisterHotKey(hWnd, HOTKEY_ID);
         }
     }
 }

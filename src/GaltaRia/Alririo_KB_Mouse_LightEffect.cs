@@ -1342,8 +1342,8 @@ namespace GaltaRia
         public void Set_K92_Color(int set_color_R, int set_color_G, int set_color_B)
         {
             // The keyboard buffer is addressed as (hi << 8) | lo. These seven writes start at 0,
-            // 63, 117, 171, 225, 279 (0x0117) and 333 (0x014D). The last is only 42 bytes long, so
-            // the final byte written is 374.
+            // 63, 117, 171, 225, 279 (0x0117) and 333 (0x014D). The last is 45 bytes long, so the
+            // final byte written is 377, the end of row 6.
             LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x00, 0x00, 54, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
             LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x00, 0x3F, 54, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
@@ -1356,7 +1356,7 @@ namespace GaltaRia
             Thread.Sleep(1);
             LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x17, 54, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x4D, 42, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x4D, 45, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
         }
 
 
@@ -1433,9 +1433,9 @@ namespace GaltaRia
         {
             for (int i = 0; i < 9; i++)
             {
-                // Lights the top R - 1 of the nine slots. R = 9 lights i = 1..8 and R = 3 lights i
-                // = 7..8. R = 0 lights none, because i > 9 never holds.
-                if (i > (9 - Music_LED_target))
+                // Lights the top R of the nine slots. R = 9 lights i = 0..8 and R = 3 lights i =
+                // 6..8. R = 0 lights none, because i >= 9 never holds.
+                if (i >= (9 - Music_LED_target))
                 {
                     R_GM310[i] = R;
                     G_GM310[i] = G;

@@ -289,8 +289,9 @@ namespace GaltaRia
 
         /// <summary>
         /// Fills the first nine slots of the shared RGB arrays from the top down. Index i is lit
-        /// only when i &gt; 9 - target. A target of 3 lights indices 7 and 8, a target of 9 lights
-        /// 1 to 8, and a target of 0 leaves all nine dark.
+        /// only when i &gt;= 9 - target, so target slots are lit, as in the inverse. A target of 3
+        /// lights indices 6 to 8, a target of 9 lights 0 to 8, and a target of 0 leaves all nine
+        /// dark.
         /// </summary>
         private void Set_GM310_RGB_Array_Half(int Music_LED_target, int R, int G, int B)
         {
@@ -298,7 +299,7 @@ namespace GaltaRia
             // in them.
             for (int i = 0; i < (GM310_LED_Numbers/2); i++)
             {
-                if (i > ((GM310_LED_Numbers / 2) - Music_LED_target))
+                if (i >= ((GM310_LED_Numbers / 2) - Music_LED_target))
                 {
                     R_GM310[i] = R;
                     G_GM310[i] = G;
@@ -496,8 +497,8 @@ namespace GaltaRia
         }
 
         /// <summary>
-        /// Unlike LOL_Event_Death_and_Respawn, this runs on the caller's thread and does not reset
-        /// repeat_index. It plays nothing if a previous run left the index at 2.
+        /// Unlike LOL_Event_Death_and_Respawn, this runs on the caller's thread. Like it, it resets
+        /// repeat_index, so the effect plays after an earlier run left the index at 2.
         /// </summary>
         public void LOL_Event_Death()
         {
@@ -509,7 +510,7 @@ namespace GaltaRia
             Event_Death.Brightness_Level = 10;
             Event_Death.Speed_Level = 1;
            
-
+            repeat_index = 0;
             Start_Death();
 
         }

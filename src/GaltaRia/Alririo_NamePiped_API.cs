@@ -205,8 +205,8 @@ namespace GaltaRia
                 // Blocks until the companion app connects. Only this one server instance exists,
                 // so one client is served at a time.
                 pipeStream.WaitForConnection();
-                // A new lighting thread is started for every connection. When a client reconnects,
-                // another thread starts without the earlier one being stopped.
+                // A new lighting thread is started for every connection; when a client reconnects,
+                // Start_Lighting_Control_Proc stops the earlier one first.
                 Start_Lighting_Control_Proc();
                 // Each Read overwrites the same first 90 bytes. Nothing else is done with the
                 // length. Read returns 0 once the client closes, and the loop ends when
@@ -228,13 +228,18 @@ namespace GaltaRia
 
         public static void Start_Lighting_Control_Proc()
         {
+            // A thread left from an earlier connection is stopped, so only one loop drives the
+            // devices.
+            Stop_Lighting_Control_Proc();
             // The registry settings are loaded before the thread starts, so the first frame
             // already uses the saved profile, LED counts and devices.
             Restore_Previous_Setting();
             Lighting_Control_Thread = new Thread(new ThreadStart(Lighting_Control_Proc));
             Lighting_Control_Thread.IsBackground = true;
-            // The flag is set before Start, because the loop exits at once if the flag is false.
+            // The flag is set and the shutdown event cleared before Start, because the loop exits
+            // at once if the flag is false or the event is set.
             IsEnable_Histogram_Lighting = true;
+            _shutdownEvent.Reset();
             Lighting_Control_Thread.Start();
         }
 
@@ -348,7 +353,7 @@ namespace GaltaRia
         {
             // One frame runs per pass. The 30 ms sleep is added to any device delays, so the real
             // rate is lower than about 33 frames per second.
-            while (IsEnable_Histogram_Lighting == true)
+            while (IsEnable_Histogram_Lighting == true && !_shutdownEvent.WaitOne(0))
             {
                 // Waits forever while paused.
                 _pauseEvent.WaitOne(System.Threading.Timeout.Infinite);
@@ -924,7 +929,7 @@ namespace GaltaRia
             Thread.Sleep(1);
             LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x17, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x4D, 42, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x4D, 45, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
         }
 
         /// <summary>

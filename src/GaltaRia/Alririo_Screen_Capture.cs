@@ -25,16 +25,29 @@ namespace GaltaRia
                 // Only the primary screen is captured; other monitors are not included.
                 Image_main_screen = new System.Drawing.Bitmap(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
                 graphic_main_screen = Graphics.FromImage(Image_main_screen);
+                handle = IntPtr.Zero;
+            try
+            {
                 graphic_main_screen.CopyFromScreen(new System.Drawing.Point(0, 0), new System.Drawing.Point(0, 0), new System.Drawing.Size(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height));
                 handle = Image_main_screen.GetHbitmap();
 
                 // The BitmapSource holds its own copy of the pixels. That is why the GDI bitmap
                 // and the System.Drawing objects can be released right after this call.
                 bSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(handle, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-                // Without DeleteObject, every frame would leak one GDI bitmap handle.
-                DeleteObject(handle);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // The screen cannot be copied while the workstation is locked or a secure
+                // desktop is shown; the last frame is returned until it can again.
+            }
+            finally
+            {
+                // Without DeleteObject, every frame would leak one GDI bitmap handle; the
+                // objects are released on failure too.
+                if (handle != IntPtr.Zero) DeleteObject(handle);
                 Image_main_screen.Dispose();
                 graphic_main_screen.Dispose();
+            }
             return bSource;
         }
       } }

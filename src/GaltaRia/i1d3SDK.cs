@@ -167,7 +167,7 @@ namespace GaltaRia {
         public static extern uint i1d3GetNumberOfDevices();
 
         [DllImport("i1d3SDK.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-        public static extern int i1d3GetSerialNumber(IntPtr devHndl, ref char SN);
+        public static extern int i1d3GetSerialNumber(IntPtr devHndl, System.Text.StringBuilder SN);
 
         [DllImport("i1d3SDK.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
         public static extern int i1d3DeviceOpen(IntPtr devHndl);
@@ -220,14 +220,16 @@ namespace GaltaRia {
 
         /// <summary>
         /// Start-up order matters: the SDK must be initialised before a handle can be fetched, and
-        /// the device is opened only when fetching the handle succeeded. The diffuser position is
-        /// read whenever initialisation succeeded. Each step overwrites i1d3_SDK_status, so
-        /// afterwards it holds only the result of the last call made.
+        /// the device is opened and its diffuser position read only when fetching the handle
+        /// succeeded. Each step overwrites i1d3_SDK_status, so afterwards it holds only the result
+        /// of the last call made.
         /// </summary>
         public static void Alririo_i1d3_Initial() {
                 if (i1d3_Initialize()) {
-                    if (i1d3_GetDeviceHandle()) i1d3_DeviceOpen();
-                    i1d3_ReadDiffuserPosition();
+                    if (i1d3_GetDeviceHandle()) {
+                        i1d3_DeviceOpen();
+                        i1d3_ReadDiffuserPosition();
+                    }
                 }
         }
 

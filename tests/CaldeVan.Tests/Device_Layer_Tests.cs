@@ -112,7 +112,7 @@ namespace CaldeVan.Tests
                     "Alririo_Apply_K92_Lighting_Control(10, 20, 30, 0, 171, 54, 1)",
                     "Alririo_Apply_K92_Lighting_Control(10, 20, 30, 0, 225, 54, 1)",
                     "Alririo_Apply_K92_Lighting_Control(10, 20, 30, 1, 23, 54, 1)",
-                    "Alririo_Apply_K92_Lighting_Control(10, 20, 30, 1, 77, 42, 1)"
+                    "Alririo_Apply_K92_Lighting_Control(10, 20, 30, 1, 77, 45, 1)"
                 }, LED_Control_API.Sent_Commands);
             }
         }
