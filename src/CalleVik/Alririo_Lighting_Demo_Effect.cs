@@ -124,7 +124,9 @@ namespace CalleVik
                 return;
             }
 
-            //Clear before;
+            //Clear before; this also stops a keep-static thread left by a start or end demo, so it
+            //neither paints over this demo nor is orphaned when End_Demo starts a new one.
+            Stop_Light_Demo_Proc();
             _Alririo_Audio_Spectrum_Analyzer_API.Alririo_Stop_Audio_Spectrum_Capture();
             _Alririo_Music_Sync.All_Sync_Music_Control_Thread_Stop();
             _Alririo_KB_Mouse_LightEffect.Stop_Light_Proc();
@@ -718,7 +720,8 @@ namespace CalleVik
         }
         /// <summary>
         /// Sets the GB100 devices, the SubG profile, the Logitech lights and the GM310 to a steady
-        /// demo colour. It then starts the keep-static thread without stopping any earlier one.
+        /// demo colour. It then starts the keep-static thread; any earlier one was stopped before
+        /// the demo began.
         /// </summary>
         private void End_Demo()
         {
@@ -1155,15 +1158,15 @@ namespace CalleVik
         #endregion
 
         /// <summary>
-        /// Colours LEDs 0 to 8 whose index is greater than 9 - target and blanks the rest. For
-        /// target 0 no LEDs are lit; for 3, LEDs 7 and 8; for 6, LEDs 4 to 8; for 9, LEDs 1 to 8.
+        /// Colours LEDs 0 to 8 whose index is at least 9 - target and blanks the rest. For target
+        /// 0 no LEDs are lit; for 3, LEDs 6 to 8; for 6, LEDs 3 to 8; for 9, all nine.
         /// Only entries 0 to 8 are written, and the other entries keep whatever they held before.
         /// </summary>
         private void Set_GM310_RGB_Array_Half(int Music_LED_target, int R, int G, int B)
         {
             for (int i = 0; i < 9; i++)
             {
-                if (i > (9 - (Music_LED_target)))
+                if (i >= (9 - (Music_LED_target)))
                 {
                     //Color
                     R_GM310[i] = R;
