@@ -316,7 +316,7 @@ namespace CaldeVan
         {
             // The effect is stored first, then device support is re-evaluated for the newly
             // selected index.
-            Set_Currnt_Lighting_Effect_Function();
+            Set_Current_Lighting_Effect_Function();
             Check_Device_Support_Function_To_UI(LightingEffect_combobox.SelectedIndex);
         }
 
@@ -479,11 +479,11 @@ namespace CaldeVan
             }
             else
             {
-                System.Diagnostics.Process Lunch_Overwolf =new System.Diagnostics.Process ();
-                Lunch_Overwolf.StartInfo.FileName = "C:\\Program Files (x86)\\Overwolf\\OverwolfLauncher.exe";
-                Lunch_Overwolf.StartInfo.Arguments = "-launchapp <OVERWOLF_APP_ID>";
-                Lunch_Overwolf.Start();
-                Lunch_Overwolf.Dispose();
+                System.Diagnostics.Process Launch_Overwolf =new System.Diagnostics.Process ();
+                Launch_Overwolf.StartInfo.FileName = "C:\\Program Files (x86)\\Overwolf\\OverwolfLauncher.exe";
+                Launch_Overwolf.StartInfo.Arguments = "-launchapp <OVERWOLF_APP_ID>";
+                Launch_Overwolf.Start();
+                Launch_Overwolf.Dispose();
             }
             
         }

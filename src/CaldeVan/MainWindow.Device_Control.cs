@@ -21,7 +21,7 @@ namespace CaldeVan
         /// registry. Devices that are connected but not enabled still get a restore pass when their
         /// stored effect index is 1 or 5.
         /// </summary>
-        private void Set_Basic_Control_Paramters_to_Device()
+        private void Set_Basic_Control_Parameters_to_Device()
         {
 
             Get_Current_Color_Setting_from_UI();
@@ -459,50 +459,49 @@ namespace CaldeVan
             ///
             if (IsEnable_CG437K)
             {
-                // CG437K settings are read under the key "CG437K P". Its restore values live in
-                // the CG477K_* fields.
+                // CG437K settings are read under the key "CG437K P".
                 Basic_Lighting_Control.Get_Hub_Port_Status_From_Registry("CG437K P");
                 Basic_Lighting_Control.Get_Hub_LED_Num_From_Registry("CG437K P");
                 
 
                 if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort1_Enabled == true)
                 {
-                    CG477K_Port1_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
-                    CG477K_Port1_Restore_Info.Restore_R = Current_R;
-                    CG477K_Port1_Restore_Info.Restore_G = Current_G;
-                    CG477K_Port1_Restore_Info.Restore_B = Current_B;
-                    CG477K_Port1_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
-                    CG477K_Port1_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
+                    CG437K_Port1_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
+                    CG437K_Port1_Restore_Info.Restore_R = Current_R;
+                    CG437K_Port1_Restore_Info.Restore_G = Current_G;
+                    CG437K_Port1_Restore_Info.Restore_B = Current_B;
+                    CG437K_Port1_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
+                    CG437K_Port1_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
                 }
 
                 if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort2_Enabled == true)
                 {
-                    CG477K_Port2_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
-                    CG477K_Port2_Restore_Info.Restore_R = Current_R;
-                    CG477K_Port2_Restore_Info.Restore_G = Current_G;
-                    CG477K_Port2_Restore_Info.Restore_B = Current_B;
-                    CG477K_Port2_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
-                    CG477K_Port2_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
+                    CG437K_Port2_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
+                    CG437K_Port2_Restore_Info.Restore_R = Current_R;
+                    CG437K_Port2_Restore_Info.Restore_G = Current_G;
+                    CG437K_Port2_Restore_Info.Restore_B = Current_B;
+                    CG437K_Port2_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
+                    CG437K_Port2_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
                 }
 
                 if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort3_Enabled == true)
                 {
-                    CG477K_Port3_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
-                    CG477K_Port3_Restore_Info.Restore_R = Current_R;
-                    CG477K_Port3_Restore_Info.Restore_G = Current_G;
-                    CG477K_Port3_Restore_Info.Restore_B = Current_B;
-                    CG477K_Port3_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
-                    CG477K_Port3_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
+                    CG437K_Port3_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
+                    CG437K_Port3_Restore_Info.Restore_R = Current_R;
+                    CG437K_Port3_Restore_Info.Restore_G = Current_G;
+                    CG437K_Port3_Restore_Info.Restore_B = Current_B;
+                    CG437K_Port3_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
+                    CG437K_Port3_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
                 }
 
                 if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort4_Enabled == true)
                 {
-                    CG477K_Port4_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
-                    CG477K_Port4_Restore_Info.Restore_R = Current_R;
-                    CG477K_Port4_Restore_Info.Restore_G = Current_G;
-                    CG477K_Port4_Restore_Info.Restore_B = Current_B;
-                    CG477K_Port4_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
-                    CG477K_Port4_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
+                    CG437K_Port4_Restore_Info.Restore_Light_Effect_Index = LightingEffect_combobox.SelectedIndex;
+                    CG437K_Port4_Restore_Info.Restore_R = Current_R;
+                    CG437K_Port4_Restore_Info.Restore_G = Current_G;
+                    CG437K_Port4_Restore_Info.Restore_B = Current_B;
+                    CG437K_Port4_Restore_Info.Restore_Brightness = (int)slider_Brightness.Value;
+                    CG437K_Port4_Restore_Info.Restore_Speed = (int)slider_Speed.Value;
                 }
 
                 if ((LightingEffect_combobox.SelectedIndex != 1) && (LightingEffect_combobox.SelectedIndex != 5))  //TC3_Luci
@@ -541,41 +540,41 @@ namespace CaldeVan
                     //
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort1_Enabled == false)
                     {
-                        if ((CG477K_Port1_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port1_Restore_Info.Restore_Light_Effect_Index == 5))
+                        if ((CG437K_Port1_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port1_Restore_Info.Restore_Light_Effect_Index == 5))
                         {
-                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, CG477K_Port1_Restore_Info.Restore_Light_Effect_Index,
-                            CG477K_Port1_Restore_Info.Restore_R, CG477K_Port1_Restore_Info.Restore_G, CG477K_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port1_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, CG437K_Port1_Restore_Info.Restore_Light_Effect_Index,
+                            CG437K_Port1_Restore_Info.Restore_R, CG437K_Port1_Restore_Info.Restore_G, CG437K_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Brightness),
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                             Thread.Sleep(30);
                         }
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort2_Enabled == false)
                     {
-                        if ((CG477K_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
+                        if ((CG437K_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
                         {
-                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, CG477K_Port2_Restore_Info.Restore_Light_Effect_Index,
-                             CG477K_Port2_Restore_Info.Restore_R, CG477K_Port2_Restore_Info.Restore_G, CG477K_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port2_Restore_Info.Restore_Brightness),
-                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, CG437K_Port2_Restore_Info.Restore_Light_Effect_Index,
+                             CG437K_Port2_Restore_Info.Restore_R, CG437K_Port2_Restore_Info.Restore_G, CG437K_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Brightness),
+                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                             Thread.Sleep(30);
                         }
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort3_Enabled == false)
                     {
-                        if ((CG477K_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
+                        if ((CG437K_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
                         {
-                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, CG477K_Port3_Restore_Info.Restore_Light_Effect_Index,
-                            CG477K_Port3_Restore_Info.Restore_R, CG477K_Port3_Restore_Info.Restore_G, CG477K_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, CG437K_Port3_Restore_Info.Restore_Light_Effect_Index,
+                            CG437K_Port3_Restore_Info.Restore_R, CG437K_Port3_Restore_Info.Restore_G, CG437K_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Brightness),
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                             Thread.Sleep(30);
                         }
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort4_Enabled == false)
                     {
-                        if ((CG477K_Port4_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port4_Restore_Info.Restore_Light_Effect_Index == 5))
+                        if ((CG437K_Port4_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port4_Restore_Info.Restore_Light_Effect_Index == 5))
                         {
-                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, CG477K_Port4_Restore_Info.Restore_Light_Effect_Index,
-                            CG477K_Port4_Restore_Info.Restore_R, CG477K_Port4_Restore_Info.Restore_G, CG477K_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port4_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, CG437K_Port4_Restore_Info.Restore_Light_Effect_Index,
+                            CG437K_Port4_Restore_Info.Restore_R, CG437K_Port4_Restore_Info.Restore_G, CG437K_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Brightness),
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -589,32 +588,32 @@ namespace CaldeVan
                 // either way.
                 if (GaltaRia.Alririo_Detect_Lighting_Device.IsConnected_CG437K == true)
                 {
-                    if ((CG477K_Port1_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port1_Restore_Info.Restore_Light_Effect_Index == 5))
+                    if ((CG437K_Port1_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port1_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
-                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, CG477K_Port1_Restore_Info.Restore_Light_Effect_Index,
-                        CG477K_Port1_Restore_Info.Restore_R, CG477K_Port1_Restore_Info.Restore_G, CG477K_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port1_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, CG437K_Port1_Restore_Info.Restore_Light_Effect_Index,
+                        CG437K_Port1_Restore_Info.Restore_R, CG437K_Port1_Restore_Info.Restore_G, CG437K_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Brightness),
+                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                         Thread.Sleep(30);
                     }
-                    if ((CG477K_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
+                    if ((CG437K_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
-                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, CG477K_Port2_Restore_Info.Restore_Light_Effect_Index,
-                            CG477K_Port2_Restore_Info.Restore_R, CG477K_Port2_Restore_Info.Restore_G, CG477K_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port2_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, CG437K_Port2_Restore_Info.Restore_Light_Effect_Index,
+                            CG437K_Port2_Restore_Info.Restore_R, CG437K_Port2_Restore_Info.Restore_G, CG437K_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Brightness),
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                         Thread.Sleep(30);
                     }
-                    if ((CG477K_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
+                    if ((CG437K_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
-                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, CG477K_Port3_Restore_Info.Restore_Light_Effect_Index,
-                            CG477K_Port3_Restore_Info.Restore_R, CG477K_Port3_Restore_Info.Restore_G, CG477K_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, CG437K_Port3_Restore_Info.Restore_Light_Effect_Index,
+                            CG437K_Port3_Restore_Info.Restore_R, CG437K_Port3_Restore_Info.Restore_G, CG437K_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Brightness),
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                         Thread.Sleep(30);
                     }
-                    if ((CG477K_Port4_Restore_Info.Restore_Light_Effect_Index == 1) || (CG477K_Port4_Restore_Info.Restore_Light_Effect_Index == 5))
+                    if ((CG437K_Port4_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port4_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
-                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, CG477K_Port4_Restore_Info.Restore_Light_Effect_Index,
-                            CG477K_Port4_Restore_Info.Restore_R, CG477K_Port4_Restore_Info.Restore_G, CG477K_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG477K_Port4_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG477K_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, CG437K_Port4_Restore_Info.Restore_Light_Effect_Index,
+                            CG437K_Port4_Restore_Info.Restore_R, CG437K_Port4_Restore_Info.Restore_G, CG437K_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Brightness),
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                         Thread.Sleep(30);
                     }
                 }

@@ -142,10 +142,10 @@ namespace CaldeVan
             Is_CG437K_Loss_Control = false;
             // Each port's saved restore data is cleared, together with the loss-of-control flag of
             // its device.
-            CG477K_Port1_Restore_Info.Reset_Restore_Info();
-            CG477K_Port2_Restore_Info.Reset_Restore_Info();
-            CG477K_Port3_Restore_Info.Reset_Restore_Info();
-            CG477K_Port4_Restore_Info.Reset_Restore_Info();
+            CG437K_Port1_Restore_Info.Reset_Restore_Info();
+            CG437K_Port2_Restore_Info.Reset_Restore_Info();
+            CG437K_Port3_Restore_Info.Reset_Restore_Info();
+            CG437K_Port4_Restore_Info.Reset_Restore_Info();
 
             Is_XBXV273U_Loss_Control = false;
             XBXV273U_Port1_Restore_Info.Reset_Restore_Info();

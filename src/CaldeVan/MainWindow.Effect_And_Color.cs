@@ -23,7 +23,7 @@ namespace CaldeVan
         /// basic mode the index also decides which of the colour, speed and direction grids can be
         /// used.
         /// </summary>
-        private void Set_Currnt_Lighting_Effect_Function()
+        private void Set_Current_Lighting_Effect_Function()
         {
             // Set Music mode lighting effect
             if (Current_Select_lighting_mode == 1) //When Music Asyn Mode

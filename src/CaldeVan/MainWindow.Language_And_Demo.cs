@@ -91,7 +91,7 @@ namespace CaldeVan
 
             if (Current_Apply_lighting_mode == LIGHTING_MODE_BASIC)
             {
-                Set_Basic_Control_Paramters_to_Device();
+                Set_Basic_Control_Parameters_to_Device();
             }
             else if (Current_Apply_lighting_mode == LIGHTING_MODE_MUSIC)
             {

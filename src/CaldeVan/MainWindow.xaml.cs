@@ -137,10 +137,10 @@ namespace CaldeVan
         private Alririo_Lighting_Hub_Restore_Info GH300_Port4_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
         private Alririo_Lighting_Hub_Restore_Info GH300_LOGO_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
 
-        private Alririo_Lighting_Hub_Restore_Info CG477K_Port1_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
-        private Alririo_Lighting_Hub_Restore_Info CG477K_Port2_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
-        private Alririo_Lighting_Hub_Restore_Info CG477K_Port3_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
-        private Alririo_Lighting_Hub_Restore_Info CG477K_Port4_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
+        private Alririo_Lighting_Hub_Restore_Info CG437K_Port1_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
+        private Alririo_Lighting_Hub_Restore_Info CG437K_Port2_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
+        private Alririo_Lighting_Hub_Restore_Info CG437K_Port3_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
+        private Alririo_Lighting_Hub_Restore_Info CG437K_Port4_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
         private Alririo_Lighting_Hub_Restore_Info XBXV273U_Port1_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
         private Alririo_Lighting_Hub_Restore_Info XBXV273U_Port2_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
         private Alririo_Lighting_Hub_Restore_Info XBXV273U_Port3_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();

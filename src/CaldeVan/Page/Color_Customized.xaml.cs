@@ -101,8 +101,8 @@ namespace CaldeVan.Page
         }
         private void Image_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            int Cursor_PositoinX = 0;
-            int Cursor_PositoinY = 0;
+            int Cursor_PositionX = 0;
+            int Cursor_PositionY = 0;
             double H = 0;
             double S = 0;
             double I = 0;
@@ -115,21 +115,21 @@ namespace CaldeVan.Page
                     // hue and saturation stay below 1.0.
                     if (((int)Mouse.GetPosition(e.Source as Image).X) >= Image_Color_Picker.ActualWidth)
                     {
-                        Cursor_PositoinX = ((int)Mouse.GetPosition(e.Source as Image).X) - 1;
+                        Cursor_PositionX = ((int)Mouse.GetPosition(e.Source as Image).X) - 1;
                     }
                     else
                     {
-                        Cursor_PositoinX = ((int)Mouse.GetPosition(e.Source as Image).X);
+                        Cursor_PositionX = ((int)Mouse.GetPosition(e.Source as Image).X);
                     }
                     if (((int)Mouse.GetPosition(e.Source as Image).Y) >= Image_Color_Picker.ActualHeight)
                     {
-                        Cursor_PositoinY = ((int)Mouse.GetPosition(e.Source as Image).Y) - 1;
+                        Cursor_PositionY = ((int)Mouse.GetPosition(e.Source as Image).Y) - 1;
                     }
                     else
                     {
-                        Cursor_PositoinY = ((int)Mouse.GetPosition(e.Source as Image).Y);
+                        Cursor_PositionY = ((int)Mouse.GetPosition(e.Source as Image).Y);
                     }
-                    Convert_Cursor_Position_To_HSI(Cursor_PositoinX, Cursor_PositoinY, (int)Image_Color_Picker.ActualWidth, (int)Image_Color_Picker.ActualHeight, out H, out S);
+                    Convert_Cursor_Position_To_HSI(Cursor_PositionX, Cursor_PositionY, (int)Image_Color_Picker.ActualWidth, (int)Image_Color_Picker.ActualHeight, out H, out S);
 
                     // Picking on the chart always uses mid lightness; lightness is changed only
                     // through the slider.
@@ -156,8 +156,8 @@ namespace CaldeVan.Page
         }
         private void Image_MouseMove(object sender, MouseEventArgs e)
         {
-            int Cursor_PositoinX = 0;
-            int Cursor_PositoinY = 0;
+            int Cursor_PositionX = 0;
+            int Cursor_PositionY = 0;
             double H = 0;
             double S = 0;
             double I = 0;
@@ -168,21 +168,21 @@ namespace CaldeVan.Page
             {
                 if (((int)Mouse.GetPosition(e.Source as Image).X) >= Image_Color_Picker.ActualWidth)
                 {
-                    Cursor_PositoinX = ((int)Mouse.GetPosition(e.Source as Image).X) - 1;
+                    Cursor_PositionX = ((int)Mouse.GetPosition(e.Source as Image).X) - 1;
                 }
                 else
                 {
-                    Cursor_PositoinX = ((int)Mouse.GetPosition(e.Source as Image).X);
+                    Cursor_PositionX = ((int)Mouse.GetPosition(e.Source as Image).X);
                 }
                 if (((int)Mouse.GetPosition(e.Source as Image).Y) >= Image_Color_Picker.ActualHeight)
                 {
-                    Cursor_PositoinY = ((int)Mouse.GetPosition(e.Source as Image).Y) - 1;
+                    Cursor_PositionY = ((int)Mouse.GetPosition(e.Source as Image).Y) - 1;
                 }
                 else
                 {
-                    Cursor_PositoinY = ((int)Mouse.GetPosition(e.Source as Image).Y);
+                    Cursor_PositionY = ((int)Mouse.GetPosition(e.Source as Image).Y);
                 }
-                Convert_Cursor_Position_To_HSI(Cursor_PositoinX, Cursor_PositoinY, (int)Image_Color_Picker.ActualWidth, (int)Image_Color_Picker.ActualHeight, out H, out S);
+                Convert_Cursor_Position_To_HSI(Cursor_PositionX, Cursor_PositionY, (int)Image_Color_Picker.ActualWidth, (int)Image_Color_Picker.ActualHeight, out H, out S);
 
                 I = 0.5;
                 Alririo_current_H = H;
