@@ -34,9 +34,9 @@ namespace CaldeVan
             if ((slider_Speed.Value != Current_Apply_speed_level) && (IsEnable_LED_Control))
             {
                 Apply_Button_Grid.IsEnabled = true;
-                Apply_Button_Grid.Opacity = 1;
+                Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
                 button_Light_Effect_Discard.IsEnabled = true;
-                button_Light_Effect_Discard.Opacity = 1;
+                button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI;
             }
             else if(!Is_Any_UI_Setting_Change())
             {
@@ -65,11 +65,11 @@ namespace CaldeVan
             // Each lighting mode commits its own effect index. Mode 0 keeps the basic effect and
             // mode 1 the music effect, so switching modes never overwrites the other mode's
             // applied effect.
-            if(Current_Select_lighting_mode == 0)
+            if(Current_Select_lighting_mode == LIGHTING_MODE_BASIC)
             {
                 Current_Apply_basic_light_effect = Current_Select_basic_light_effect;
             }
-            else if(Current_Select_lighting_mode == 1)
+            else if(Current_Select_lighting_mode == LIGHTING_MODE_MUSIC)
             {
                 Current_Apply_music_light_effect = Current_Select_music_light_effect;
                 // In mode 1 the effect picker is shown only when IsEnable_GB100 is set and hidden
@@ -85,7 +85,7 @@ namespace CaldeVan
                     LightingEffect_combobox.Visibility = System.Windows.Visibility.Hidden;
                 }
             }
-            else if (Current_Select_lighting_mode == 2)
+            else if (Current_Select_lighting_mode == LIGHTING_MODE_SCREEN)
             {
 
                 // Restore_Previous_Setting runs before the screen-lighting support count is
@@ -107,15 +107,15 @@ namespace CaldeVan
                 else
                 {
                     Grid_Brightness_Adjust.IsEnabled = true;
-                    Grid_Brightness_Adjust.Opacity = 1;
+                    Grid_Brightness_Adjust.Opacity = OPACITY_ENABLE_UI;
                     label_SupportScreenLighting_message.Visibility = System.Windows.Visibility.Hidden;
                     Grid_Screen_Button.Visibility = System.Windows.Visibility.Visible;
-                    Canvas_Light_Mode_Image.Opacity = 1;
-                    TextBlock_light_mode_indroduction.Opacity = 1;
+                    Canvas_Light_Mode_Image.Opacity = OPACITY_ENABLE_UI;
+                    TextBlock_light_mode_indroduction.Opacity = OPACITY_ENABLE_UI;
                 }
 
             }
-            else if (Current_Select_lighting_mode == 3)
+            else if (Current_Select_lighting_mode == LIGHTING_MODE_GAME)
             {
                 Grid_Game_Button.Visibility = System.Windows.Visibility.Visible;
             }
@@ -125,31 +125,31 @@ namespace CaldeVan
             // in this order wins. If none is checked, the previously applied ID is kept.
             if(Color_Button1.IsChecked == true)
             {
-                Current_Apply_Color_Button = 1;
+                Current_Apply_Color_Button = Color_Button1_ID;
             }
             else if (Color_Button2.IsChecked == true)
             {
-                Current_Apply_Color_Button = 2;
+                Current_Apply_Color_Button = Color_Button2_ID;
             }
             else if (Color_Button3.IsChecked == true)
             {
-                Current_Apply_Color_Button = 3;
+                Current_Apply_Color_Button = Color_Button3_ID;
             }
             else if (Color_Button4.IsChecked == true)
             {
-                Current_Apply_Color_Button = 4;
+                Current_Apply_Color_Button = Color_Button4_ID;
             }
             else if (Color_Button5.IsChecked == true)
             {
-                Current_Apply_Color_Button = 5;
+                Current_Apply_Color_Button = Color_Button5_ID;
             }
             else if (Color_Button6.IsChecked == true)
             {
-                Current_Apply_Color_Button = 6;
+                Current_Apply_Color_Button = Color_Button6_ID;
             }
             else if (Color_Button7.IsChecked == true)
             {
-                Current_Apply_Color_Button = 7;
+                Current_Apply_Color_Button = Color_Button7_ID;
             }
             else if (Color_Button1_Recent.IsChecked == true)
             {
@@ -189,7 +189,7 @@ namespace CaldeVan
             Apply_Button_Grid.Opacity = OPACITY_DISABLE_UI;
             // Discard keeps full opacity after applying, but its IsEnabled state is left as it
             // was.
-            button_Light_Effect_Discard.Opacity = 1;
+            button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI;
             // Without a connected device every lighting control is disabled, so no further changes
             // can be staged.
             if(!Check_Any_Device_Connected())
@@ -208,19 +208,19 @@ namespace CaldeVan
             else
             {
                 radioButton_device_light_off.IsEnabled = true;
-                radioButton_device_light_off.Opacity = 1;
+                radioButton_device_light_off.Opacity = OPACITY_ENABLE_UI;
                 radioButton_device_light_on.IsEnabled = true;
-                radioButton_device_light_on.Opacity = 1;
+                radioButton_device_light_on.Opacity = OPACITY_ENABLE_UI;
                 Mode_Change_Grid.IsEnabled = true;
-                Mode_Change_Grid.Opacity = 1;
+                Mode_Change_Grid.Opacity = OPACITY_ENABLE_UI;
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 // In mode 2 the brightness grid's state is set by the screen-lighting check above,
                 // so it is not re-enabled here.
-                if (Current_Select_lighting_mode != 2)
+                if (Current_Select_lighting_mode != LIGHTING_MODE_SCREEN)
                 {
                     Grid_Brightness_Adjust.IsEnabled = true;
-                    Grid_Brightness_Adjust.Opacity = 1;
+                    Grid_Brightness_Adjust.Opacity = OPACITY_ENABLE_UI;
                 }
             }
         }
@@ -234,42 +234,42 @@ namespace CaldeVan
             combobox_Lighting_Mode.SelectedIndex = Current_Apply_lighting_mode;
             // Only modes 0 and 1 store an effect index to restore. For other modes the effect
             // picker is left unchanged.
-            if(Current_Apply_lighting_mode == 0)
+            if(Current_Apply_lighting_mode == LIGHTING_MODE_BASIC)
             {
                 LightingEffect_combobox.SelectedIndex = Current_Apply_basic_light_effect;
             }
-            else if(Current_Apply_lighting_mode == 1)
+            else if(Current_Apply_lighting_mode == LIGHTING_MODE_MUSIC)
             {
                 LightingEffect_combobox.SelectedIndex = Current_Apply_music_light_effect;
             }
             slider_Brightness.Value = Current_Apply_brightness_level;
             slider_Speed.Value = Current_Apply_speed_level;
             // A colour ID matching none of the buttons leaves the current check state untouched.
-            if(Current_Apply_Color_Button == 1)
+            if(Current_Apply_Color_Button == Color_Button1_ID)
             {
                 Color_Button1.IsChecked = true;
             }
-            else if (Current_Apply_Color_Button == 2)
+            else if (Current_Apply_Color_Button == Color_Button2_ID)
             {
                 Color_Button2.IsChecked = true;
             }
-            else if (Current_Apply_Color_Button == 3)
+            else if (Current_Apply_Color_Button == Color_Button3_ID)
             {
                 Color_Button3.IsChecked = true;
             }
-            else if (Current_Apply_Color_Button == 4)
+            else if (Current_Apply_Color_Button == Color_Button4_ID)
             {
                 Color_Button4.IsChecked = true;
             }
-            else if (Current_Apply_Color_Button == 5)
+            else if (Current_Apply_Color_Button == Color_Button5_ID)
             {
                 Color_Button5.IsChecked = true;
             }
-            else if (Current_Apply_Color_Button == 6)
+            else if (Current_Apply_Color_Button == Color_Button6_ID)
             {
                 Color_Button6.IsChecked = true;
             }
-            else if (Current_Apply_Color_Button == 7)
+            else if (Current_Apply_Color_Button == Color_Button7_ID)
             {
                 Color_Button7.IsChecked = true;
             }
@@ -496,31 +496,31 @@ namespace CaldeVan
         {
             if(Color_Button1.IsChecked == true)
             {
-                Current_Select_Color_Button = 1;
+                Current_Select_Color_Button = Color_Button1_ID;
             }
             else if (Color_Button2.IsChecked == true)
             {
-                Current_Select_Color_Button = 2;
+                Current_Select_Color_Button = Color_Button2_ID;
             }
             else if (Color_Button3.IsChecked == true)
             {
-                Current_Select_Color_Button = 3;
+                Current_Select_Color_Button = Color_Button3_ID;
             }
             else if (Color_Button4.IsChecked == true)
             {
-                Current_Select_Color_Button = 4;
+                Current_Select_Color_Button = Color_Button4_ID;
             }
             else if (Color_Button5.IsChecked == true)
             {
-                Current_Select_Color_Button = 5;
+                Current_Select_Color_Button = Color_Button5_ID;
             }
             else if (Color_Button6.IsChecked == true)
             {
-                Current_Select_Color_Button = 6;
+                Current_Select_Color_Button = Color_Button6_ID;
             }
             else if (Color_Button7.IsChecked == true)
             {
-                Current_Select_Color_Button = 7;
+                Current_Select_Color_Button = Color_Button7_ID;
             }
             else if (Color_Button1_Recent.IsChecked == true)
             {
@@ -556,9 +556,9 @@ namespace CaldeVan
             if ((Current_Select_Color_Button != Current_Apply_Color_Button) && (IsEnable_LED_Control))
             {
                 Apply_Button_Grid.IsEnabled = true;
-                Apply_Button_Grid.Opacity = 1;
+                Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
                 button_Light_Effect_Discard.IsEnabled = true;
-                button_Light_Effect_Discard.Opacity = 1;
+                button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI;
             }
             else if (!Is_Any_UI_Setting_Change())
             {

@@ -23,7 +23,7 @@ namespace CaldeVan
                 // At least one known device is present, so the main controls are unlocked and the
                 // "no device" overlay is hidden.
                 Main_Grid.IsEnabled = true;
-                Main_Grid.Opacity = 1;
+                Main_Grid.Opacity = OPACITY_ENABLE_UI;
 
                 Grid_No_Device.Visibility = Visibility.Hidden;
             }
@@ -883,7 +883,7 @@ namespace CaldeVan
             {
                 /* Enable apply button*/
                 Apply_Button_Grid.IsEnabled = true;
-                Apply_Button_Grid.Opacity = 1;
+                Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
 
                 /* Disable effect btn*/
                 button_Light_Effect_Discard.IsEnabled = false;
@@ -893,10 +893,10 @@ namespace CaldeVan
 
                 /* Enable Brightness*/
                 Grid_Brightness_Adjust.IsEnabled = true;
-                Grid_Brightness_Adjust.Opacity = 1;
+                Grid_Brightness_Adjust.Opacity = OPACITY_ENABLE_UI;
 
                 /* check current support screen lighting */
-                if (combobox_Lighting_Mode.SelectedIndex == 2)
+                if (combobox_Lighting_Mode.SelectedIndex == LIGHTING_MODE_SCREEN)
                 {
                     if (Get_Num_Current_Support_ScreenLighting() == 0)
                     {
@@ -915,8 +915,8 @@ namespace CaldeVan
                     }
                     else if (Get_Num_Current_Support_ScreenLighting() > 0)
                     {
-                        Canvas_Light_Mode_Image.Opacity = 1;
-                        TextBlock_light_mode_indroduction.Opacity = 1;
+                        Canvas_Light_Mode_Image.Opacity = OPACITY_ENABLE_UI;
+                        TextBlock_light_mode_indroduction.Opacity = OPACITY_ENABLE_UI;
                     }
                 }
             }
@@ -932,7 +932,7 @@ namespace CaldeVan
             Check_Device_Support_Function_To_UI(LightingEffect_combobox.SelectedIndex);
 
             /* under RGB Lighting mode, the Lighting Effect combo box is only shown while GB100 is enabled */
-            if (Current_Select_lighting_mode == 1)
+            if (Current_Select_lighting_mode == LIGHTING_MODE_MUSIC)
             {
                 // IsEnable_GB100 may have been set from the registry above, so a GB100 saved as
                 // off hides the effect picker even while it is connected.

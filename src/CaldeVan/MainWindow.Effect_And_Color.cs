@@ -26,7 +26,7 @@ namespace CaldeVan
         private void Set_Current_Lighting_Effect_Function()
         {
             // Set Music mode lighting effect
-            if (Current_Select_lighting_mode == 1) //When Music Asyn Mode
+            if (Current_Select_lighting_mode == LIGHTING_MODE_MUSIC) //When Music Asyn Mode
             {
                 // In music mode the index is stored and also passed straight to
                 // _Alririo_Music_Sync. The basic-mode control grids keep whatever state they had.
@@ -44,7 +44,7 @@ namespace CaldeVan
                 if (LightingEffect_combobox.SelectedIndex == 0) //Static
                 {
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = false;
                     Basic_Speed_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
@@ -54,38 +54,38 @@ namespace CaldeVan
                 {
 
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
                     Basic_Direction_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                 }
                 else if (LightingEffect_combobox.SelectedIndex == 2) //Wave
                 {
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = true;
-                    Basic_Direction_Control_Grid.Opacity = 1;
+                    Basic_Direction_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                 }
                 else if (LightingEffect_combobox.SelectedIndex == 3) //Lightning
                 {
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
                     Basic_Direction_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                 }
                 else if (LightingEffect_combobox.SelectedIndex == 4) //Snake
                 {
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = true;
-                    Basic_Direction_Control_Grid.Opacity = 1;
+                    Basic_Direction_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                 }
                 else if (LightingEffect_combobox.SelectedIndex == 5) //Rainbow
                 {
@@ -94,25 +94,25 @@ namespace CaldeVan
                     Basic_Color_Control_Grid.IsEnabled = false;
                     Basic_Color_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
                     Basic_Direction_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                 }
                 else if (LightingEffect_combobox.SelectedIndex == 6) //RGB
                 {
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
                     Basic_Direction_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                 }
                 else if (LightingEffect_combobox.SelectedIndex == 8) //Raindrop
                 {
                     Basic_Color_Control_Grid.IsEnabled = true;
-                    Basic_Color_Control_Grid.Opacity = 1;
+                    Basic_Color_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
                     Basic_Direction_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                 }
@@ -123,7 +123,7 @@ namespace CaldeVan
                     Basic_Color_Control_Grid.IsEnabled = false;
                     Basic_Color_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                     Basic_Speed_Control_Grid.IsEnabled = true;
-                    Basic_Speed_Control_Grid.Opacity = 1;
+                    Basic_Speed_Control_Grid.Opacity = OPACITY_ENABLE_UI;
                     Basic_Direction_Control_Grid.IsEnabled = false;
                     Basic_Direction_Control_Grid.Opacity = OPACITY_DISABLE_UI;
                 }
@@ -138,9 +138,9 @@ namespace CaldeVan
                 if (IsEnable_LED_Control)
                 {
                     Apply_Button_Grid.IsEnabled = true;
-                    Apply_Button_Grid.Opacity = 1;
+                    Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
                     button_Light_Effect_Discard.IsEnabled = true;
-                    button_Light_Effect_Discard.Opacity = 1;
+                    button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI;
                     return;
                 }
             }

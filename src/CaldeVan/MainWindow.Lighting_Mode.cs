@@ -159,11 +159,11 @@ namespace CaldeVan
             // The fixed-effect page is the only one that shows the color, speed and direction
             // grids. It is also the only one that marks unsupported devices for the current
             // effect.
-            if (combobox_Lighting_Mode.SelectedIndex == 0)
+            if (combobox_Lighting_Mode.SelectedIndex == LIGHTING_MODE_BASIC)
             {
                 Check_Device_Support_Function_To_UI(LightingEffect_combobox.SelectedIndex);
 
-                Current_Select_lighting_mode = 0;
+                Current_Select_lighting_mode = LIGHTING_MODE_BASIC;
 
                 Basic_Color_Control_Grid.Visibility = Visibility.Visible;
                 Basic_Speed_Control_Grid.Visibility = Visibility.Visible;
@@ -186,7 +186,7 @@ namespace CaldeVan
 
                 Grid_Brightness_Adjust.Visibility = Visibility.Visible;
             }
-            else if (combobox_Lighting_Mode.SelectedIndex == 1)
+            else if (combobox_Lighting_Mode.SelectedIndex == LIGHTING_MODE_MUSIC)
             {
                 // Music, screen and game modes apply to every listed device, so all "not
                 // supported" overlays are cleared.
@@ -198,7 +198,7 @@ namespace CaldeVan
                 Canvas_Device_Not_Support_6.Visibility =
                 Canvas_Device_Not_Support_7.Visibility = Visibility.Hidden;
 
-                Current_Select_lighting_mode = 1;
+                Current_Select_lighting_mode = LIGHTING_MODE_MUSIC;
 
                 Basic_Color_Control_Grid.Visibility =
                 Basic_Speed_Control_Grid.Visibility =
@@ -211,12 +211,12 @@ namespace CaldeVan
                 brush_image.ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/UI/Background/music_bg.png"));
                 Canvas_Light_Mode_Image.Background = brush_image;
 
-                Canvas_Light_Mode_Image.Opacity = 1;
+                Canvas_Light_Mode_Image.Opacity = OPACITY_ENABLE_UI;
 
 
                 TextBlock_light_mode_indroduction.Text = this.Resources["Music_Indroduction"].ToString();
                 TextBlock_light_mode_indroduction.Visibility = Visibility.Visible;
-                TextBlock_light_mode_indroduction.Opacity = 1;
+                TextBlock_light_mode_indroduction.Opacity = OPACITY_ENABLE_UI;
 
                 // The effect list stays visible in music mode only when a GB100 is enabled.
                 if (IsEnable_GB100)
@@ -250,7 +250,7 @@ namespace CaldeVan
 
                 Grid_Brightness_Adjust.Visibility = Visibility.Visible;
             }
-            else if (combobox_Lighting_Mode.SelectedIndex == 2)
+            else if (combobox_Lighting_Mode.SelectedIndex == LIGHTING_MODE_SCREEN)
             {
                 // Screen sync needs both Windows 10 and at least one supported device or hub port.
                 // Otherwise the screen page is still shown, but dimmed, with the reason labels.
@@ -264,7 +264,7 @@ namespace CaldeVan
                     Canvas_Device_Not_Support_6.Visibility =
                     Canvas_Device_Not_Support_7.Visibility = Visibility.Hidden;
 
-                    Current_Select_lighting_mode = 2;
+                    Current_Select_lighting_mode = LIGHTING_MODE_SCREEN;
 
                     Basic_Color_Control_Grid.Visibility =
                     Basic_Speed_Control_Grid.Visibility =
@@ -277,11 +277,11 @@ namespace CaldeVan
 
                     Canvas_Light_Mode_Image.Visibility = Visibility.Visible;
 
-                    Canvas_Light_Mode_Image.Opacity = 1;
+                    Canvas_Light_Mode_Image.Opacity = OPACITY_ENABLE_UI;
 
                     TextBlock_light_mode_indroduction.Text = this.Resources["Screen_Introduction"].ToString();
                     TextBlock_light_mode_indroduction.Visibility = Visibility.Visible;
-                    TextBlock_light_mode_indroduction.Opacity = 1;
+                    TextBlock_light_mode_indroduction.Opacity = OPACITY_ENABLE_UI;
 
                     label_Light_Effect.Visibility = Visibility.Hidden;
                     LightingEffect_combobox.Visibility = Visibility.Hidden;
@@ -292,7 +292,7 @@ namespace CaldeVan
 
                     // The screen sync controls appear only while screen sync is the mode already
                     // applied. Merely selecting it does not show them.
-                    if (Current_Apply_lighting_mode == 2)
+                    if (Current_Apply_lighting_mode == LIGHTING_MODE_SCREEN)
                     {
                         Grid_Screen_Button.Visibility = Visibility.Visible;
                     }
@@ -325,7 +325,7 @@ namespace CaldeVan
                     // The selection is still recorded as mode 2 when it is unsupported. This keeps
                     // the comparison with the applied mode consistent; Apply is then disabled
                     // further down.
-                    Current_Select_lighting_mode = 2;
+                    Current_Select_lighting_mode = LIGHTING_MODE_SCREEN;
 
                     Basic_Color_Control_Grid.Visibility =
                     Basic_Speed_Control_Grid.Visibility =
@@ -353,7 +353,7 @@ namespace CaldeVan
 
                     // Hiding the screen controls only matters if screen sync was applied earlier.
                     // Otherwise they are already hidden from other branches.
-                    if (Current_Apply_lighting_mode == 2)
+                    if (Current_Apply_lighting_mode == LIGHTING_MODE_SCREEN)
                     {
                         Grid_Screen_Button.Visibility = Visibility.Hidden;
                     }
@@ -362,7 +362,7 @@ namespace CaldeVan
                 }
 
             }
-            else if (combobox_Lighting_Mode.SelectedIndex == 3)
+            else if (combobox_Lighting_Mode.SelectedIndex == LIGHTING_MODE_GAME)
             {
                 Canvas_Device_Not_Support_1.Visibility =
                 Canvas_Device_Not_Support_2.Visibility =
@@ -372,7 +372,7 @@ namespace CaldeVan
                 Canvas_Device_Not_Support_6.Visibility =
                 Canvas_Device_Not_Support_7.Visibility = Visibility.Hidden;
 
-                Current_Select_lighting_mode = 3;
+                Current_Select_lighting_mode = LIGHTING_MODE_GAME;
 
                 Basic_Color_Control_Grid.Visibility =
                 Basic_Speed_Control_Grid.Visibility =
@@ -385,12 +385,12 @@ namespace CaldeVan
 
                 Canvas_Light_Mode_Image.Visibility = Visibility.Visible;
 
-                Canvas_Light_Mode_Image.Opacity = 1;
+                Canvas_Light_Mode_Image.Opacity = OPACITY_ENABLE_UI;
 
 
                 TextBlock_light_mode_indroduction.Text = this.Resources["Game_Indroduction"].ToString();
                 TextBlock_light_mode_indroduction.Visibility = Visibility.Visible;
-                TextBlock_light_mode_indroduction.Opacity = 1;
+                TextBlock_light_mode_indroduction.Opacity = OPACITY_ENABLE_UI;
 
                 label_Light_Effect.Visibility = Visibility.Hidden;
                 LightingEffect_combobox.Visibility = Visibility.Hidden;
@@ -398,7 +398,7 @@ namespace CaldeVan
                 Grid_Music_Style_Combobox.Visibility = Visibility.Hidden;
 
                 // The game sync buttons appear only while game sync is the mode already applied.
-                if (Current_Apply_lighting_mode == 3)
+                if (Current_Apply_lighting_mode == LIGHTING_MODE_GAME)
                 {
                     Grid_Game_Button.Visibility = Visibility.Visible;
                 }
@@ -431,7 +431,7 @@ namespace CaldeVan
             // Brightness is reset to enabled and fully opaque on every call. Only the unsupported
             // screen-sync path below greys it out again.
             Grid_Brightness_Adjust.IsEnabled = true;
-            Grid_Brightness_Adjust.Opacity = 1;
+            Grid_Brightness_Adjust.Opacity = OPACITY_ENABLE_UI;
 
             // Apply is offered only when the chosen mode differs from the applied one and this
             // call was not raised by the LED on/off toggle. A toggle-driven refresh always leaves
@@ -443,18 +443,18 @@ namespace CaldeVan
                 if ((IsWindows10) && (Get_Num_Current_Support_ScreenLighting() != 0))
                 {
                     Apply_Button_Grid.IsEnabled = true;
-                    Apply_Button_Grid.Opacity = 1;
+                    Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
                     Apply_Button_Grid.Visibility = Visibility.Visible;
 
                     button_Light_Effect_Discard.IsEnabled = true;
-                    button_Light_Effect_Discard.Opacity = 1;
+                    button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI;
                 }
                 else
                 {
                     // Screen sync is selected but Windows 10 or a supported device is missing, so
                     // Apply stays visible but greyed out. Brightness is also greyed out,
                     // overriding the reset above.
-                    if (combobox_Lighting_Mode.SelectedIndex == 2)
+                    if (combobox_Lighting_Mode.SelectedIndex == LIGHTING_MODE_SCREEN)
                     {
                         Apply_Button_Grid.IsEnabled = false;
                         Apply_Button_Grid.Opacity = OPACITY_DISABLE_UI;
@@ -466,11 +466,11 @@ namespace CaldeVan
                     else
                     {
                         Apply_Button_Grid.IsEnabled = true;
-                        Apply_Button_Grid.Opacity = 1;
+                        Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
                         Apply_Button_Grid.Visibility = Visibility.Visible;
 
                         button_Light_Effect_Discard.IsEnabled = true;
-                        button_Light_Effect_Discard.Opacity = 1;
+                        button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI;
                     }
                 }
             }
@@ -593,19 +593,19 @@ namespace CaldeVan
             Label_Device_Not_Support_6.Visibility =
             Label_Device_Not_Support_7.Visibility = Visibility.Hidden;
 
-            CheckBox_Light_Device_1.Opacity = 1;
+            CheckBox_Light_Device_1.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_1.IsEnabled = true;
-            CheckBox_Light_Device_2.Opacity = 1;
+            CheckBox_Light_Device_2.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_2.IsEnabled = true;
-            CheckBox_Light_Device_3.Opacity = 1;
+            CheckBox_Light_Device_3.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_3.IsEnabled = true;
-            CheckBox_Light_Device_4.Opacity = 1;
+            CheckBox_Light_Device_4.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_4.IsEnabled = true;
-            CheckBox_Light_Device_5.Opacity = 1;
+            CheckBox_Light_Device_5.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_5.IsEnabled = true;
-            CheckBox_Light_Device_6.Opacity = 1;
+            CheckBox_Light_Device_6.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_6.IsEnabled = true;
-            CheckBox_Light_Device_7.Opacity = 1;
+            CheckBox_Light_Device_7.Opacity = OPACITY_ENABLE_UI;
             CheckBox_Light_Device_7.IsEnabled = true;
 
             // Effects 0, 1 and 5 run on every device, so nothing is marked. Effects 2, 3, 4, 6, 7

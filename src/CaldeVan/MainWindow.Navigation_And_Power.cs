@@ -333,32 +333,32 @@ namespace CaldeVan
                 // Colour button IDs 1..7 select a basic colour button; other IDs are matched
                 // against the recent-button IDs. An ID matching none leaves every button
                 // unchecked.
-                if (Current_Apply_Color_Button == 1)
+                if (Current_Apply_Color_Button == Color_Button1_ID)
                 {
                     Color_Button1.IsChecked = true;
 
                 }
-                else if (Current_Apply_Color_Button == 2)
+                else if (Current_Apply_Color_Button == Color_Button2_ID)
                 {
                     Color_Button2.IsChecked = true;
                 }
-                else if (Current_Apply_Color_Button == 3)
+                else if (Current_Apply_Color_Button == Color_Button3_ID)
                 {
                     Color_Button3.IsChecked = true;
                 }
-                else if (Current_Apply_Color_Button == 4)
+                else if (Current_Apply_Color_Button == Color_Button4_ID)
                 {
                     Color_Button4.IsChecked = true;
                 }
-                else if (Current_Apply_Color_Button == 5)
+                else if (Current_Apply_Color_Button == Color_Button5_ID)
                 {
                     Color_Button5.IsChecked = true;
                 }
-                else if (Current_Apply_Color_Button == 6)
+                else if (Current_Apply_Color_Button == Color_Button6_ID)
                 {
                     Color_Button6.IsChecked = true;
                 }
-                else if (Current_Apply_Color_Button == 7)
+                else if (Current_Apply_Color_Button == Color_Button7_ID)
                 {
                     Color_Button7.IsChecked = true;
                 }
@@ -414,28 +414,28 @@ namespace CaldeVan
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(0);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
 
             }
             if (IsEnable_X35)
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(1);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if (IsEnable_GH300)
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(2);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if (IsEnable_GM310)
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(3);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 // These three device types also get a broadcast claiming control for this tool,
                 // matching the handover back in turn_off_LED_control.
                 Device_Control_by_Alririo();
@@ -447,7 +447,7 @@ namespace CaldeVan
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(8);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 Device_Control_by_Alririo();
 
 
@@ -457,7 +457,7 @@ namespace CaldeVan
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(4);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 Device_Control_by_Alririo();
 
 
@@ -470,29 +470,29 @@ namespace CaldeVan
                 Thread.Sleep(5);
                 LED_Control_API.Alririo_Tx_Rx_Switch(1, 0);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if (IsEnable_CG437K)
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(9);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if(IsEnable_XBXV273U)
             {
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(CURRENT_COLOR_INDEX_OFFSET);
                 Background_Grid.IsEnabled = true;
-                Background_Grid.Opacity = 1.0;
+                Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
 
             Mode_Change_Grid.IsEnabled = true;
-            Mode_Change_Grid.Opacity = 1.0;
+            Mode_Change_Grid.Opacity = OPACITY_ENABLE_UI;
 
             Grid_Brightness_Adjust.IsEnabled = true;
-            Grid_Brightness_Adjust.Opacity = 1.0;
+            Grid_Brightness_Adjust.Opacity = OPACITY_ENABLE_UI;
 
             // Apply stays disabled because the settings are applied right below; the lighting mode
             // is set before applying so the devices get the selected mode.

@@ -99,9 +99,9 @@ namespace CaldeVan
         public int Current_R = 128;
         public int Current_G = 128;
         public int Current_B = 128;
-        public int Current_Apply_Color_Button = 1;
-        public int Current_Select_Color_Button = 1;
-        public int Previous_Select_Color_Button = 1;
+        public int Current_Apply_Color_Button = Color_Button1_ID;
+        public int Current_Select_Color_Button = Color_Button1_ID;
+        public int Previous_Select_Color_Button = Color_Button1_ID;
         private int current_recent_color_index = 0;
         /// <summary>
         /// Recent button IDs are the basic button IDs plus this offset, for example button 3
@@ -625,7 +625,7 @@ namespace CaldeVan
                 Apply_Button_Grid.Opacity = OPACITY_ENABLE_UI;
 
                 button_Light_Effect_Discard.IsEnabled = true;
-                button_Light_Effect_Discard.Opacity = 1; 
+                button_Light_Effect_Discard.Opacity = OPACITY_ENABLE_UI; 
             }
             else if (Is_Any_UI_Setting_Change() == false)
             {

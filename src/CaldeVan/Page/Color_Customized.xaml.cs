@@ -389,14 +389,14 @@ namespace CaldeVan.Page
                 if (MainWindow.IsEnable_LED_Control == true)
                 {
                     Form.Apply_Button_Grid.IsEnabled = true;
-                    Form.Apply_Button_Grid.Opacity = 1.0;
+                    Form.Apply_Button_Grid.Opacity = MainWindow.OPACITY_ENABLE_UI;
                     Form.button_Light_Effect_Discard.IsEnabled = true;
-                    Form.button_Light_Effect_Discard.Opacity = 1.0;
+                    Form.button_Light_Effect_Discard.Opacity = MainWindow.OPACITY_ENABLE_UI;
                 }
                 else
                 {
                     Form.Apply_Button_Grid.IsEnabled = false;
-                    Form.Apply_Button_Grid.Opacity = 0.3;
+                    Form.Apply_Button_Grid.Opacity = MainWindow.OPACITY_DISABLE_UI;
                     Form.Apply_Button_Grid.Visibility = Visibility.Visible;
                 }
             }

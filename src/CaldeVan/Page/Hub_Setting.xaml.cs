@@ -33,7 +33,7 @@ namespace CaldeVan.Page
                 // This overwrites the count that Get_Hub_LED_Num just read for port 1.
                 TextBox_LED_Num_1.Text = Convert.ToString(Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port1);
                 TextBox_LED_Num_1.IsEnabled = false;
-                TextBox_LED_Num_1.Opacity = 0.3;
+                TextBox_LED_Num_1.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
                 // Hidden rows keep their grid space, so the layout does not shift.
                 label_LED_Num_4.Visibility = Visibility.Hidden;
@@ -82,9 +82,9 @@ namespace CaldeVan.Page
                 // After saving, the main window's apply controls are enabled and discard is
                 // disabled.
                 Form.Apply_Button_Grid.IsEnabled = true;
-                Form.Apply_Button_Grid.Opacity = 1;
+                Form.Apply_Button_Grid.Opacity = MainWindow.OPACITY_ENABLE_UI;
                 Form.button_Light_Effect_Discard.IsEnabled = false;
-                Form.button_Light_Effect_Discard.Opacity = 0.3;
+                Form.button_Light_Effect_Discard.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
 
                 Form.Grid_Screen_Button.Visibility = Visibility.Hidden;
@@ -100,8 +100,8 @@ namespace CaldeVan.Page
 
         private void CheckBox_Port1_Checked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_1.Opacity = 1.0;
-            label_LED_Num_1.Opacity = 1.0;
+            label_Hub_Strip_Index_1.Opacity = MainWindow.OPACITY_ENABLE_UI;
+            label_LED_Num_1.Opacity = MainWindow.OPACITY_ENABLE_UI;
             
 
             // Re-checking port 1 must not unlock the LED box on the fixed-port model, so this
@@ -109,12 +109,12 @@ namespace CaldeVan.Page
             if (Alririo_Basic_Lighting_Control.Current_Lighting_Hub_Name.Contains(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0))
             {
                 TextBox_LED_Num_1.IsEnabled = false;
-                TextBox_LED_Num_1.Opacity = 0.3;
+                TextBox_LED_Num_1.Opacity = MainWindow.OPACITY_DISABLE_UI;
             }
             else
             {
                 TextBox_LED_Num_1.IsEnabled = true;
-                TextBox_LED_Num_1.Opacity = 1.0;
+                TextBox_LED_Num_1.Opacity = MainWindow.OPACITY_ENABLE_UI;
             }
             
         }
@@ -124,66 +124,66 @@ namespace CaldeVan.Page
         /// </summary>
         private void CheckBox_Port1_Unchecked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_1.Opacity = 0.3;
-            label_LED_Num_1.Opacity = 0.3;
+            label_Hub_Strip_Index_1.Opacity = MainWindow.OPACITY_DISABLE_UI;
+            label_LED_Num_1.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
-            TextBox_LED_Num_1.Opacity = 0.3;
+            TextBox_LED_Num_1.Opacity = MainWindow.OPACITY_DISABLE_UI;
             TextBox_LED_Num_1.IsEnabled = false;
         }
 
         private void CheckBox_Port2_Unchecked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_2.Opacity = 0.3;
-            label_LED_Num_2.Opacity = 0.3;
+            label_Hub_Strip_Index_2.Opacity = MainWindow.OPACITY_DISABLE_UI;
+            label_LED_Num_2.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
-            TextBox_LED_Num_2.Opacity = 0.3;
+            TextBox_LED_Num_2.Opacity = MainWindow.OPACITY_DISABLE_UI;
             TextBox_LED_Num_2.IsEnabled = false;
         }
 
         private void CheckBox_Port2_Checked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_2.Opacity = 1.0;
-            label_LED_Num_2.Opacity = 1.0;
+            label_Hub_Strip_Index_2.Opacity = MainWindow.OPACITY_ENABLE_UI;
+            label_LED_Num_2.Opacity = MainWindow.OPACITY_ENABLE_UI;
             
-            TextBox_LED_Num_2.Opacity = 1.0;
+            TextBox_LED_Num_2.Opacity = MainWindow.OPACITY_ENABLE_UI;
             TextBox_LED_Num_2.IsEnabled = true;
         }
 
         private void CheckBox_Port3_Checked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_3.Opacity = 1.0;
-            label_LED_Num_3.Opacity = 1.0;
+            label_Hub_Strip_Index_3.Opacity = MainWindow.OPACITY_ENABLE_UI;
+            label_LED_Num_3.Opacity = MainWindow.OPACITY_ENABLE_UI;
             
-            TextBox_LED_Num_3.Opacity = 1.0;
+            TextBox_LED_Num_3.Opacity = MainWindow.OPACITY_ENABLE_UI;
             TextBox_LED_Num_3.IsEnabled = true;
         }
 
         private void CheckBox_Port3_Unchecked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_3.Opacity = 0.3;
-            label_LED_Num_3.Opacity = 0.3;
+            label_Hub_Strip_Index_3.Opacity = MainWindow.OPACITY_DISABLE_UI;
+            label_LED_Num_3.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
-            TextBox_LED_Num_3.Opacity = 0.3;
+            TextBox_LED_Num_3.Opacity = MainWindow.OPACITY_DISABLE_UI;
             TextBox_LED_Num_3.IsEnabled = false;
         }
 
         private void CheckBox_Port4_Checked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_4.Opacity = 1.0;
-            label_LED_Num_4.Opacity = 1.0;
+            label_Hub_Strip_Index_4.Opacity = MainWindow.OPACITY_ENABLE_UI;
+            label_LED_Num_4.Opacity = MainWindow.OPACITY_ENABLE_UI;
             
-            TextBox_LED_Num_4.Opacity = 1.0;
+            TextBox_LED_Num_4.Opacity = MainWindow.OPACITY_ENABLE_UI;
             TextBox_LED_Num_4.IsEnabled = true;
         }
 
         private void CheckBox_Port4_Unchecked(object sender, RoutedEventArgs e)
         {
-            label_Hub_Strip_Index_4.Opacity = 0.3;
-            label_LED_Num_4.Opacity = 0.3;
+            label_Hub_Strip_Index_4.Opacity = MainWindow.OPACITY_DISABLE_UI;
+            label_LED_Num_4.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
          
 
-            TextBox_LED_Num_4.Opacity = 0.3;
+            TextBox_LED_Num_4.Opacity = MainWindow.OPACITY_DISABLE_UI;
             TextBox_LED_Num_4.IsEnabled = false;
         }
         private void CheckBox_LOGO_Checked(object sender, RoutedEventArgs e)

@@ -722,9 +722,9 @@ namespace CaldeVan.Page
                     string.Compare("GH300: Port4", Top_combobox.SelectedItem.ToString(), true) == 0)
                 {
                     label_Top_LED_Num.IsEnabled = true;
-                    label_Top_LED_Num.Opacity = 1;
+                    label_Top_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                     TextBox_Top_LED_Num.IsEnabled = true;
-                    TextBox_Top_LED_Num.Opacity = 1;
+                    TextBox_Top_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                 }
                 else 
                 {
@@ -744,24 +744,24 @@ namespace CaldeVan.Page
                             string.Compare("GH300: Port4", Right_combobox.SelectedItem.ToString(), true) == 0)
                         {
                             label_Top_LED_Num.IsEnabled = true;
-                            label_Top_LED_Num.Opacity = 1;
+                            label_Top_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                             TextBox_Top_LED_Num.IsEnabled = true;
-                            TextBox_Top_LED_Num.Opacity = 1;
+                            TextBox_Top_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                         }
                         else
                         {
                             label_Top_LED_Num.IsEnabled = false;
-                            label_Top_LED_Num.Opacity = 0.3;
+                            label_Top_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                             TextBox_Top_LED_Num.IsEnabled = false;
-                            TextBox_Top_LED_Num.Opacity = 0.3;
+                            TextBox_Top_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                         }
                     }
                     else
                     {
                         label_Top_LED_Num.IsEnabled = false;
-                        label_Top_LED_Num.Opacity = 0.3;
+                        label_Top_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                         TextBox_Top_LED_Num.IsEnabled = false;
-                        TextBox_Top_LED_Num.Opacity = 0.3;
+                        TextBox_Top_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                     }
                 }
             }
@@ -779,33 +779,33 @@ namespace CaldeVan.Page
                     string.Compare("GH300: Port4", Right_combobox.SelectedItem.ToString(), true) == 0)
                 {
                     label_Right_LED_Num.IsEnabled = true;
-                    label_Right_LED_Num.Opacity = 1;
+                    label_Right_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                     TextBox_Right_LED_Num.IsEnabled = true;
-                    TextBox_Right_LED_Num.Opacity = 1;
+                    TextBox_Right_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
 
                     // In profile index 2 the right device also decides the top LED count field,
                     // because both edges share that device.
                     if (Setup_Profile_combobox.SelectedIndex == 2)
                     {
                         label_Top_LED_Num.IsEnabled = true;
-                        label_Top_LED_Num.Opacity = 1;
+                        label_Top_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                         TextBox_Top_LED_Num.IsEnabled = true;
-                        TextBox_Top_LED_Num.Opacity = 1;
+                        TextBox_Top_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                     }
                 }
                 else
                 {
                     label_Right_LED_Num.IsEnabled = false;
-                    label_Right_LED_Num.Opacity = 0.3;
+                    label_Right_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                     TextBox_Right_LED_Num.IsEnabled = false;
-                    TextBox_Right_LED_Num.Opacity = 0.3;
+                    TextBox_Right_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
 
                     if (Setup_Profile_combobox.SelectedIndex == 2)
                     {
                         label_Top_LED_Num.IsEnabled = false;
-                        label_Top_LED_Num.Opacity = 0.3;
+                        label_Top_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                         TextBox_Top_LED_Num.IsEnabled = false;
-                        TextBox_Top_LED_Num.Opacity = 0.3;
+                        TextBox_Top_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                     }
                 }
             }
@@ -823,16 +823,16 @@ namespace CaldeVan.Page
                     string.Compare("GH300: Port4", Left_combobox.SelectedItem.ToString(), true) == 0)
                 {
                     label_Left_LED_Num.IsEnabled = true;
-                    label_Left_LED_Num.Opacity = 1;
+                    label_Left_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                     TextBox_Left_LED_Num.IsEnabled = true;
-                    TextBox_Left_LED_Num.Opacity = 1;
+                    TextBox_Left_LED_Num.Opacity = MainWindow.OPACITY_ENABLE_UI;
                 }
                 else
                 {
                     label_Left_LED_Num.IsEnabled = false;
-                    label_Left_LED_Num.Opacity = 0.3;
+                    label_Left_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                     TextBox_Left_LED_Num.IsEnabled = false;
-                    TextBox_Left_LED_Num.Opacity = 0.3;
+                    TextBox_Left_LED_Num.Opacity = MainWindow.OPACITY_DISABLE_UI;
                 }
             }
         }

@@ -44,7 +44,7 @@ namespace CaldeVan.Page
         {
             image_waiting_gif_Alririo.Visibility = Visibility.Visible;
             image_waiting_gif_Alririo.IsEnabled = true;
-            button_check_for_update.Opacity = 0.3;
+            button_check_for_update.Opacity = MainWindow.OPACITY_DISABLE_UI;
             // The button stays disabled until Reback_MainPage runs, so a second check cannot start
             // while one is pending.
             button_check_for_update.IsEnabled = false;
@@ -91,7 +91,7 @@ namespace CaldeVan.Page
             // page's dispatcher.
             this.Dispatcher.Invoke(() =>
             {
-                this.Page_System_Setting.Opacity = 0.3;
+                this.Page_System_Setting.Opacity = MainWindow.OPACITY_DISABLE_UI;
                 this.Page_System_Setting.IsEnabled = false;
             });
         }
@@ -105,8 +105,8 @@ namespace CaldeVan.Page
                 image_waiting_gif_Alririo.Visibility = Visibility.Hidden;
                 image_waiting_gif_Alririo.IsEnabled = false;
                 this.Page_System_Setting.IsEnabled = true;
-                this.Page_System_Setting.Opacity = 1;
-                button_check_for_update.Opacity = 1;
+                this.Page_System_Setting.Opacity = MainWindow.OPACITY_ENABLE_UI;
+                button_check_for_update.Opacity = MainWindow.OPACITY_ENABLE_UI;
                 button_check_for_update.IsEnabled = true;
             });
         }
