@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Threading;
 using System.Windows;
 
@@ -16,7 +15,6 @@ namespace CaldeVan
         private static Mutex _mutex = null;
         protected override void OnStartup(StartupEventArgs e)
         {
-            string processName = Process.GetCurrentProcess().ProcessName;
             //只能執行一個程式
             _mutex = new Mutex(true, "RGB Light Sense", out bool createMutex);
             // False means another copy already owns the name, so this launch exits.

@@ -46,12 +46,7 @@ namespace CaldeVan
             }
             else
             {
-                // This measures how long full detection takes, in milliseconds.
-                DateTime beforeDT = System.DateTime.Now;
                 GaltaRia.Alririo_Detect_Lighting_Device.Do_All_Lighting_Device_Detection();
-                DateTime afterDT = System.DateTime.Now;
-                TimeSpan ts = afterDT.Subtract(beforeDT);
-                string time_consume = ts.TotalMilliseconds.ToString();
             }
         }
 

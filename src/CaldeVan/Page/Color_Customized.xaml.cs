@@ -66,7 +66,7 @@ namespace CaldeVan.Page
         #endregion
         public SolidColorBrush SelectedColor { get; set; }
         public event DragDeltaEventHandler Drag;
-        private GaltaRia.Alririo_ColorSpace_Convert Color_Sapce_Convert = new GaltaRia.Alririo_ColorSpace_Convert();
+        private GaltaRia.Alririo_ColorSpace_Convert Color_Space_Convert = new GaltaRia.Alririo_ColorSpace_Convert();
         private bool IsUpdated_by_Textbox = false;
         private double Alririo_current_H = 0.5;
         private double Alririo_current_S = 0.5;
@@ -87,8 +87,8 @@ namespace CaldeVan.Page
         /// </summary>
         private void Convert_Cursor_Position_To_HSI(int Image_x, int Image_y, int Image_Width, int Image_Height, out double H, out double S)
         {
-            H = ((double)Image_x / (double)Image_Width) * MAX_Hue;
-            S = (1.0 - ((double)Image_y / (double)Image_Height)) * MAX_Sat;
+            H = ((double)Image_x / Image_Width) * MAX_Hue;
+            S = (1.0 - ((double)Image_y / Image_Height)) * MAX_Sat;
         }
         /// <summary>
         /// Inverse of Convert_Cursor_Position_To_HSI. For example, H = 0.25, S = 0.75 in a 200 x
@@ -211,11 +211,11 @@ namespace CaldeVan.Page
         {
             int R = 0, G = 0, B = 0;
             // Its outputs are overwritten on the next line.
-            Color_Sapce_Convert.HSL2RGB(Hue, Sat, Intensity, out R, out G, out B);
+            Color_Space_Convert.HSL2RGB(Hue, Sat, Intensity, out R, out G, out B);
 
             // Only this HlsToRgb result is kept; hue is scaled from 0..1 to degrees, e.g. H = 0.25
             // becomes 90.
-            Color_Sapce_Convert.HlsToRgb(Hue * 360, Intensity, Sat, out R, out G, out B);
+            Color_Space_Convert.HlsToRgb(Hue * 360, Intensity, Sat, out R, out G, out B);
             CurrentColor = Color.FromRgb((byte)R, (byte)G, (byte)B);
             currentColorBorder.Background = new SolidColorBrush(Color.FromRgb((byte)R, (byte)G, (byte)B));
             // Resets the slider to the mid lightness used for chart picks; when the value actually
@@ -243,8 +243,8 @@ namespace CaldeVan.Page
         private void UpdateSlider(double Hue, double Sat, double Intensity)
         {
             int R = 0, G = 0, B = 0;
-            Color_Sapce_Convert.HSL2RGB(Hue, Sat, Intensity, out R, out G, out B);
-            Color_Sapce_Convert.HlsToRgb((Hue * 360), Intensity, Sat, out R, out G, out B);
+            Color_Space_Convert.HSL2RGB(Hue, Sat, Intensity, out R, out G, out B);
+            Color_Space_Convert.HlsToRgb((Hue * 360), Intensity, Sat, out R, out G, out B);
             Color Base_Color = Color.FromRgb((byte)R, (byte)G, (byte)B);
             float UI_R, UI_G, UI_B;
             // ScR, ScG and ScB are linear scRGB values, so the middle stop is built with FromScRgb
@@ -269,7 +269,7 @@ namespace CaldeVan.Page
 
                 // The slider value becomes the lightness while hue and saturation stay as last
                 // picked, so the boxes are not read: one may be empty while it has focus.
-                Color_Sapce_Convert.HlsToRgb((Alririo_current_H * 360), (float)e.NewValue, Alririo_current_S, out R, out G, out B);
+                Color_Space_Convert.HlsToRgb((Alririo_current_H * 360), (float)e.NewValue, Alririo_current_S, out R, out G, out B);
                 CurrentColor = Color.FromRgb((byte)R, (byte)G, (byte)B);
                 currentColorBorder.Background = new SolidColorBrush(CurrentColor);
                 TextBox_R.Text = CurrentColor.R.ToString();
@@ -297,7 +297,7 @@ namespace CaldeVan.Page
             double H = 0;
             double S = 0;
             double I = 0;
-            Color_Sapce_Convert.RGB2HSL(R, G, B, out H, out S, out I);
+            Color_Space_Convert.RGB2HSL(R, G, B, out H, out S, out I);
             CurrentColor = Color.FromRgb((byte)R, (byte)G, (byte)B);
             currentColorBorder.Background = new SolidColorBrush(Color.FromRgb((byte)R, (byte)G, (byte)B));
 
@@ -335,7 +335,7 @@ namespace CaldeVan.Page
 
         }
 
-        private bool Check_String_Is_Interger(string input_string)
+        private bool Check_String_Is_Integer(string input_string)
         {
             int output_int;
             return Int32.TryParse(input_string, out output_int);
