@@ -161,7 +161,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("GB100");
                 Current_Connected_Devices_GUI_Style_List.Add("Light_Bar_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "GB100";
                     Device_Information.IsChecked = true;
@@ -211,7 +211,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("GM310");
                 Current_Connected_Devices_GUI_Style_List.Add("Mouse_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "GM310";
                     Device_Information.IsChecked = true;
@@ -247,7 +247,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("GM300");
                 Current_Connected_Devices_GUI_Style_List.Add("Mouse_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "GM300";
                     Device_Information.IsChecked = true;
@@ -284,7 +284,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("GK300");
                 Current_Connected_Devices_GUI_Style_List.Add("KB_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "GK300";
                     Device_Information.IsChecked = true;
@@ -321,7 +321,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("GH300");
                 Current_Connected_Devices_GUI_Style_List.Add("Light_Hub_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "GH300";
                     Device_Information.IsChecked = true;
@@ -358,7 +358,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("X35");
                 Current_Connected_Devices_GUI_Style_List.Add("Monitor_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "X35";
                     Device_Information.IsChecked = true;
@@ -395,7 +395,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("GB300");
                 Current_Connected_Devices_GUI_Style_List.Add("Light_Bar_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "GB300";
                     Device_Information.IsChecked = true;
@@ -438,7 +438,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add("CG437K P");
                 Current_Connected_Devices_GUI_Style_List.Add("Monitor_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = "CG437K P";
                     Device_Information.IsChecked = true;
@@ -477,7 +477,7 @@ namespace CaldeVan
                 Current_Connected_Devices_Model_List.Add(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0);
                 Current_Connected_Devices_GUI_Style_List.Add("Monitor_Checkbox_Style");
                 {
-                    var Device_Information = new Alririo_Lihgting_Device_Information();
+                    var Device_Information = new Alririo_Lighting_Device_Information();
 
                     Device_Information.Device_Name = Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0;
                     Device_Information.IsChecked = true;

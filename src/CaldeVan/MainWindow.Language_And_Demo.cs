@@ -198,7 +198,7 @@ namespace CaldeVan
             }
             else
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(device_code);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(device_code);
             }
 
             if (IsEnable_LED_Control)

@@ -523,24 +523,24 @@ namespace CaldeVan
             Thread.Sleep(CURRENT_COLOR_INDEX_OFFSET);
             if (IsEnable_GB100)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(0);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(0);
 
             }
             if (IsEnable_X35)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(1);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(1);
 
             }
 
             if (IsEnable_GH300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(2);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(2);
 
             }
 
             if (IsEnable_GM310)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(3);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(3);
                 // Hands control of this device type back through the broadcast;
                 // Device_Controlled_by_BRASAZA sends only once while the flag is already set, so
                 // several device types still produce a single message.
@@ -550,31 +550,31 @@ namespace CaldeVan
 
             if (IsEnable_GM300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(8);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(8);
                 Device_Controlled_by_BRASAZA();
 
             }
 
             if (IsEnable_GK300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(4);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(4);
                 Device_Controlled_by_BRASAZA();
 
             }
             if (IsEnable_GB300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(5);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(5);
 
             }
 
             if (IsEnable_CG437K)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(9);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(9);
             }
 
             if(IsEnable_XBXV273U)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Contorl(CURRENT_COLOR_INDEX_OFFSET);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(CURRENT_COLOR_INDEX_OFFSET);
             }
             Background_Grid.IsEnabled = false;
             Background_Grid.Opacity = OPACITY_DISABLE_UI;
@@ -597,7 +597,7 @@ namespace CaldeVan
         /// </summary>
         private void Device_Control_by_Alririo()
         {
-            Alririo_Handle_Message.BroadcastSystemMessage(16, ref Alririo_Handle_Message.Alririo_dwRecipients, Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSGAE, 1 /*Alririo*/, 0 /*Not control by ACRX*/);
+            Alririo_Handle_Message.BroadcastSystemMessage(16, ref Alririo_Handle_Message.Alririo_dwRecipients, Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSAGE, 1 /*Alririo*/, 0 /*Not control by ACRX*/);
             Is_Control_by_BRASAZA = false;
         }
 
@@ -607,7 +607,7 @@ namespace CaldeVan
             // way.
             if (!Is_Control_by_BRASAZA)
             {
-                Alririo_Handle_Message.BroadcastSystemMessage(16, ref Alririo_Handle_Message.Alririo_dwRecipients, Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSGAE, 1 /*Alririo*/, 1 /*control by BRASAZA*/);
+                Alririo_Handle_Message.BroadcastSystemMessage(16, ref Alririo_Handle_Message.Alririo_dwRecipients, Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSAGE, 1 /*Alririo*/, 1 /*control by BRASAZA*/);
             }
             Is_Control_by_BRASAZA = true;
         }

@@ -130,7 +130,7 @@ namespace CaldeVan
         private Alririo_DXGI_Histogram DXGI_Histogram = new Alririo_DXGI_Histogram();
 
         private BackgroundWorker background_Detect_Lighting_Device = new BackgroundWorker();
-        private ObservableCollection<Alririo_Lihgting_Device_Information> Current_Device_List = new ObservableCollection<Alririo_Lihgting_Device_Information>();
+        private ObservableCollection<Alririo_Lighting_Device_Information> Current_Device_List = new ObservableCollection<Alririo_Lighting_Device_Information>();
         private Alririo_Lighting_Hub_Restore_Info GH300_Port1_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
         private Alririo_Lighting_Hub_Restore_Info GH300_Port2_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
         private Alririo_Lighting_Hub_Restore_Info GH300_Port3_Restore_Info = new Alririo_Lighting_Hub_Restore_Info();
@@ -241,8 +241,8 @@ namespace CaldeVan
             // Both sides must register the same strings to get matching message IDs;
             // RegisterWindowMessage returns the same value to every process that registers a given
             // string.
-            GaltaRia.Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSGAE = Alririo_Handle_Message.RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF17}");
-            GaltaRia.Alririo_Handle_Message.BRASAZA_SEND_TO_ALRIRIO_MESSGAE = Alririo_Handle_Message.RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF16}");
+            GaltaRia.Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSAGE = Alririo_Handle_Message.RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF17}");
+            GaltaRia.Alririo_Handle_Message.BRASAZA_SEND_TO_ALRIRIO_MESSAGE = Alririo_Handle_Message.RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF16}");
 
             // Apply starts disabled and is only enabled once a UI setting differs from what was
             // last applied.
@@ -383,14 +383,14 @@ namespace CaldeVan
                     break;
                 }
             }
-            else if (msg == Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSGAE)
+            else if (msg == Alririo_Handle_Message.ALRIRIO_SEND_TO_BRASAZA_MESSAGE)
             {
                 if (wParamCode == WindowsMessage_Define.WindowMessageParameter.PBT_APMQUERYSTANDBY)
                 {
 
                 }
             }
-            else if (msg == Alririo_Handle_Message.BRASAZA_SEND_TO_ALRIRIO_MESSGAE)
+            else if (msg == Alririo_Handle_Message.BRASAZA_SEND_TO_ALRIRIO_MESSAGE)
             {
                 if (wParamCode == WindowsMessage_Define.WindowMessageParameter.PBT_APMQUERYSTANDBY)
                 {

@@ -37,7 +37,7 @@ namespace GaltaRia
         /// These getters return the shared static lists themselves, so later scans change what
         /// callers already hold.
         /// </summary>
-        public List<string> Get_Refresh_APP_Nema_List()
+        public List<string> Get_Refresh_APP_Name_List()
         {
             return Refresh_APP_Name_List;
         }
@@ -169,7 +169,7 @@ namespace GaltaRia
             }
         }
 
-        public static IntPtr GetCortan_Handle()
+        public static IntPtr GetCortana_Handle()
         {
             IntPtr handleTemp = IntPtr.Zero;
             var windows = GetOpenWindows();

@@ -195,7 +195,7 @@ namespace GaltaRia
         /// <summary>
         /// Looks the display name up among the installed programs and gives its install location.
         /// </summary>
-        public static bool IsApplictionInstalled(string display_name, ref string install_path)
+        public static bool IsApplicationInstalled(string display_name, ref string install_path)
         {
             foreach (RegistryKey root in new[] { Registry.LocalMachine, Registry.CurrentUser })
             {

@@ -225,7 +225,7 @@ namespace GaltaRia
         }
         /// <summary>
         /// Sends all-zero colour and brightness but keeps the connection open. Use
-        /// Disable_Basic_Lighting_Contorl to also close it.
+        /// Disable_Basic_Lighting_Control to also close it.
         /// </summary>
         public void Turn_Off_Lighting_Brightness(int Lighting_Device)
         {
@@ -263,7 +263,7 @@ namespace GaltaRia
         /// Switches the device off and then closes it. The sleep between the two calls spaces the
         /// off command and the close by TURN_OFF_LATENCY ms.
         /// </summary>
-        public void Disable_Basic_Lighting_Contorl(int Lighting_Device) {
+        public void Disable_Basic_Lighting_Control(int Lighting_Device) {
 
             if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_LUMIC)
             {
@@ -450,11 +450,11 @@ namespace GaltaRia
             }
         }
 
-        public int HUB_Speed_Level_Mapping(int UI_Spped_Level)
+        public int HUB_Speed_Level_Mapping(int UI_Speed_Level)
         {
             // 260 - 25*level: level 1 gives 235, level 10 gives 10. Levels 11 and above go
             // negative and are clamped to 0.
-            int real_speed = MAX_BRIGHTNESS - UI_Spped_Level * 25 + 5;
+            int real_speed = MAX_BRIGHTNESS - UI_Speed_Level * 25 + 5;
             if (real_speed <= 0)
             {
                 return 0;
@@ -465,10 +465,10 @@ namespace GaltaRia
             }
         }
 
-        public int ENE6K7752UA0_Speed_Level_Mapping(int UI_Spped_Level)
+        public int ENE6K7752UA0_Speed_Level_Mapping(int UI_Speed_Level)
         {
             // 45 - 4*level: level 10 gives 5, level 12 gives -3, which is clamped to 0.
-            int real_speed = 45 - UI_Spped_Level * 4;
+            int real_speed = 45 - UI_Speed_Level * 4;
             if (real_speed <= 0)
             {
                 return 0;

@@ -11,8 +11,8 @@ namespace GaltaRia
     {
         private const int BSM_APPLICATIONS = 0x00000008;
 
-        public static int ALRIRIO_SEND_TO_BRASAZA_MESSGAE;
-        public static int BRASAZA_SEND_TO_ALRIRIO_MESSGAE;
+        public static int ALRIRIO_SEND_TO_BRASAZA_MESSAGE;
+        public static int BRASAZA_SEND_TO_ALRIRIO_MESSAGE;
         /// <summary>
         /// The recipients of BroadcastSystemMessage: all applications.
         /// </summary>

@@ -1209,7 +1209,7 @@ namespace GaltaRia
                 }
                 // The +1 keeps at least 3 ms per hue step at top speed, so one full 360-step sweep
                 // takes at least about 1.08 s plus the device write time.
-                int speed_dely_time = ((int)CaldeVan.MainWindow.Max_speed_level - (int)CaldeVan.MainWindow.Current_Apply_speed_level + 1) * 3;
+                int speed_delay_time = ((int)CaldeVan.MainWindow.Max_speed_level - (int)CaldeVan.MainWindow.Current_Apply_speed_level + 1) * 3;
 
                 Spectrum_Hue = Spectrum_Hue + COLOR_HUE_STEP;
 
@@ -1220,7 +1220,7 @@ namespace GaltaRia
                     Spectrum_Hue = 0;
                 }
 
-                Thread.Sleep(speed_dely_time);
+                Thread.Sleep(speed_delay_time);
             }
         }
 

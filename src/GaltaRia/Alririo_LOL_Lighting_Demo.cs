@@ -70,8 +70,8 @@ namespace GaltaRia
 
         int CSGO_Fire_Count;
         System.Threading.Timer Timer_Skill_Cooling;
-        uint ALRIRIO_SEND_TO_BRASAZA_MESSGAE;
-        uint BRASAZA_SEND_TO_ALRIRIO_MESSGAE;
+        uint ALRIRIO_SEND_TO_BRASAZA_MESSAGE;
+        uint BRASAZA_SEND_TO_ALRIRIO_MESSAGE;
 
 
         const int MAX_USB_BRIGHTNESS = 115;
@@ -97,7 +97,7 @@ namespace GaltaRia
         /// Converts a UI speed level into the raw speed value the bars and the hub expect. The
         /// formula depends on the lighting style because each style has its own speed scale.
         /// </summary>
-        private int Lumic_Speed_Level_Mapping(int lighting_effect, int Orignal_Speed_Level)
+        private int Lumic_Speed_Level_Mapping(int lighting_effect, int Original_Speed_Level)
         {
             int Speed;
 
@@ -105,15 +105,15 @@ namespace GaltaRia
             // gives 255, level 1 gives 237 and level 10 gives 75.
             if (lighting_effect == 1 || lighting_effect == 5)//********** 反相
             {
-                Speed = (int)(Orignal_Speed_Level * (-18) + 255);
+                Speed = (int)(Original_Speed_Level * (-18) + 255);
             }
             else if (lighting_effect == 6)
             {
-                Speed = (int)(150 - Orignal_Speed_Level * 13);
+                Speed = (int)(150 - Original_Speed_Level * 13);
             }
             else
             {
-                Speed = (int)(25 - Orignal_Speed_Level * 2);
+                Speed = (int)(25 - Original_Speed_Level * 2);
             }
             return Speed;
         }
@@ -622,8 +622,8 @@ namespace GaltaRia
 
             // Both sides must register these exact strings to get matching message ids. The two
             // strings differ only in their last character, one for each direction.
-            ALRIRIO_SEND_TO_BRASAZA_MESSGAE = RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF17}");
-            BRASAZA_SEND_TO_ALRIRIO_MESSGAE = RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF16}");
+            ALRIRIO_SEND_TO_BRASAZA_MESSAGE = RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF17}");
+            BRASAZA_SEND_TO_ALRIRIO_MESSAGE = RegisterWindowMessage("{4695579F-999A-41d4-9FAF-EFFCE93EBF16}");
 
             LED_Control_API.Alririo_Connect_to_K92_Controller();
             Thread.Sleep(COMMAND_LATENCY);

@@ -14,9 +14,9 @@ namespace GaltaRia
         /// Sizes for the pipe buffers. The multi-zone read uses 10 zones * 3 sides * 3 channels =
         /// 90 bytes. The array is allocated at twice that size.
         /// </summary>
-        const int NAMEPILE_BUFFER_SIZE = 24;
-        const int NAMEPILE_BUFFER_SIZE_MULTI_ZONE = 10 * 3 * 3 * 2;
-        const int NAMEPILE_BUFFER_SIZE_MULTI_ZONE_BYTE = 10 * 3 * 3;
+        const int NAMEPIPE_BUFFER_SIZE = 24;
+        const int NAMEPIPE_BUFFER_SIZE_MULTI_ZONE = 10 * 3 * 3 * 2;
+        const int NAMEPIPE_BUFFER_SIZE_MULTI_ZONE_BYTE = 10 * 3 * 3;
 		const int USB_COMMAND_LATENCY = 2;
 		const int USB_COMMAND_LATENCY_GH300 = 10;
 		const int MAX_USB_BRIGHTNESS = 115;
@@ -44,14 +44,14 @@ namespace GaltaRia
 		/// <summary>
 		/// Delay in ms between lighting frames.
 		/// </summary>
-		const int LIHTING_CONTROL_EVENT_RATE = 30;
+		const int LIGHTING_CONTROL_EVENT_RATE = 30;
 
-		public const string POSTION_LEFT_NUM = "POSTION_LEFT_NUM";
-		public const string POSTION_RIGHT_NUM = "POSTION_RIGHT_NUM";
-		public const string POSTION_TOP_NUM = "POSTION_TOP_NUM";
-		public const string POSTION_LEFT_DEVICE = "POSTION_LEFT_DEVICE";
-		public const string POSTION_RIGHT_DEVICE = "POSTION_RIGHT_DEVICE";
-		public const string POSTION_TOP_DEVICE = "POSTION_TOP_DEVICE";
+		public const string POSITION_LEFT_NUM = "POSTION_LEFT_NUM";
+		public const string POSITION_RIGHT_NUM = "POSTION_RIGHT_NUM";
+		public const string POSITION_TOP_NUM = "POSTION_TOP_NUM";
+		public const string POSITION_LEFT_DEVICE = "POSTION_LEFT_DEVICE";
+		public const string POSITION_RIGHT_DEVICE = "POSTION_RIGHT_DEVICE";
+		public const string POSITION_TOP_DEVICE = "POSTION_TOP_DEVICE";
 
 		private static int Left_R = 0;
 		private static int Left_G = 0;
@@ -102,11 +102,11 @@ namespace GaltaRia
 		static int[] Mouse_G = new int[MOUSE_ARRAY_SIZE];
 		static int[] Mouse_B = new int[MOUSE_ARRAY_SIZE];
 
-		static char[] RGB_Data = new char[NAMEPILE_BUFFER_SIZE];
-		static char[] RGB_Data_MultiZone = new char[NAMEPILE_BUFFER_SIZE_MULTI_ZONE];
-		static byte[] RGB_Data_MultiZone_Byte = new byte[NAMEPILE_BUFFER_SIZE_MULTI_ZONE];
+		static char[] RGB_Data = new char[NAMEPIPE_BUFFER_SIZE];
+		static char[] RGB_Data_MultiZone = new char[NAMEPIPE_BUFFER_SIZE_MULTI_ZONE];
+		static byte[] RGB_Data_MultiZone_Byte = new byte[NAMEPIPE_BUFFER_SIZE_MULTI_ZONE];
 
-		static int Recieve_Length = 0;
+		static int Receive_Length = 0;
 
 		private MainWindow Form = System.Windows.Application.Current.Windows[0] as MainWindow;
 		private Alririo_Basic_Lighting_Control _Alririo_Basic_Lighting_Control = new Alririo_Basic_Lighting_Control();
@@ -140,7 +140,7 @@ namespace GaltaRia
             // runs.
             if (NamePipe_Server_Thread == null)
             {
-                NamePipe_Server_Thread = new Thread(new ThreadStart(Server_Recieve_Proc));
+                NamePipe_Server_Thread = new Thread(new ThreadStart(Server_Receive_Proc));
                 NamePipe_Server_Thread.IsBackground = true;
                 NamePipe_Server_Thread.Start();
             }
@@ -193,12 +193,12 @@ namespace GaltaRia
         }
 
         ////////
-        // Function name : Server_Recieve_Proc
+        // Function name : Server_Receive_Proc
         // Description : Recieve RGB lighting data from an application.
         // Date : 2019/12/5
         ////////
 
-        static void Server_Recieve_Proc()
+        static void Server_Receive_Proc()
         {
             while (true)
             {
@@ -213,7 +213,7 @@ namespace GaltaRia
                 // IsConnected turns false.
                 while (pipeStream.IsConnected)
                 {
-                    Recieve_Length = pipeStream.Read(RGB_Data_MultiZone_Byte, 0, NAMEPILE_BUFFER_SIZE_MULTI_ZONE_BYTE);
+                    Receive_Length = pipeStream.Read(RGB_Data_MultiZone_Byte, 0, NAMEPIPE_BUFFER_SIZE_MULTI_ZONE_BYTE);
                 }
                 // The server must disconnect before WaitForConnection can accept the next client.
                 pipeStream.Disconnect();
@@ -358,7 +358,7 @@ namespace GaltaRia
                 // Waits forever while paused.
                 _pauseEvent.WaitOne(System.Threading.Timeout.Infinite);
                 Set_Histogram_RGB_for_Lighting_MultiZone_Byte();
-                Thread.Sleep(LIHTING_CONTROL_EVENT_RATE);
+                Thread.Sleep(LIGHTING_CONTROL_EVENT_RATE);
             }
         }
 
@@ -370,13 +370,13 @@ namespace GaltaRia
 
         public static void Restore_Previous_Setting()
         {
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(POSTION_LEFT_NUM, ref Left_LED_Num);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(POSTION_RIGHT_NUM, ref Right_LED_Num);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(POSTION_TOP_NUM, ref Top_LED_Num);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(POSITION_LEFT_NUM, ref Left_LED_Num);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(POSITION_RIGHT_NUM, ref Right_LED_Num);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(POSITION_TOP_NUM, ref Top_LED_Num);
             AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Profile_from_Registry(ref Current_profile);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(POSTION_LEFT_DEVICE, ref Left_Lighting_Device);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(POSTION_RIGHT_DEVICE, ref Right_Lighting_Device);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(POSTION_TOP_DEVICE, ref Top_Lighting_Device);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(POSITION_LEFT_DEVICE, ref Left_Lighting_Device);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(POSITION_RIGHT_DEVICE, ref Right_Lighting_Device);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(POSITION_TOP_DEVICE, ref Top_Lighting_Device);
         }
 
         ////////

@@ -35,9 +35,9 @@ namespace CaldeVan.Tests
 
             AlririoReadWriteRegistry.Alririo_Get_Hub_LED_Num_from_Registry("GH300", 1, ref led_num);
             AlririoReadWriteRegistry.Alririo_Get_Hub_Port_Status_from_Registry("GH300", 0, ref port);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(Alririo_NamePiped_API.POSTION_LEFT_NUM, ref led_num);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(Alririo_NamePiped_API.POSITION_LEFT_NUM, ref led_num);
             AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Profile_from_Registry(ref profile);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(Alririo_NamePiped_API.POSTION_TOP_DEVICE, ref device);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(Alririo_NamePiped_API.POSITION_TOP_DEVICE, ref device);
             Assert.False(AlririoReadWriteRegistry.Alririo_Get_Recent_ColorIndex_from_Registry(ref index));
             Assert.False(AlririoReadWriteRegistry.Alririo_Get_RecentColor_from_Registry(recent, recent, recent));
             Assert.False(AlririoReadWriteRegistry.AlririoGetDeviceStatus_from_Registry("GB100", ref status));
@@ -51,9 +51,9 @@ namespace CaldeVan.Tests
         [Fact]
         public void Each_kind_of_value_round_trips()
         {
-            AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry(Alririo_NamePiped_API.POSTION_RIGHT_NUM, 42);
+            AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry(Alririo_NamePiped_API.POSITION_RIGHT_NUM, 42);
             AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Profile_to_Registry(2);
-            AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry(Alririo_NamePiped_API.POSTION_RIGHT_DEVICE, Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port3);
+            AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry(Alririo_NamePiped_API.POSITION_RIGHT_DEVICE, Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0_Port3);
             AlririoReadWriteRegistry.AlririoSetDeviceStatus_to_Registry(Alririo_Lighting_Device_Table.Model_Name_ENE6K7752UA0, false);
             AlririoReadWriteRegistry.Alririo_Set_Recent_ColorIndex_to_Registry(2);
             AlririoReadWriteRegistry.Alririo_Set_RecentColor_to_Registry(new[] { 1, 2, 3, 4, 5, 6, 7 }, new[] { 8, 9, 10, 11, 12, 13, 14 }, new[] { 15, 16, 17, 18, 19, 20, 21 });
@@ -63,9 +63,9 @@ namespace CaldeVan.Tests
             int led_num = 15, profile = 0, index = 0;
             string device = "null";
             bool status = true;
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(Alririo_NamePiped_API.POSTION_RIGHT_NUM, ref led_num);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_LED_Num_from_Registry(Alririo_NamePiped_API.POSITION_RIGHT_NUM, ref led_num);
             AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Profile_from_Registry(ref profile);
-            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(Alririo_NamePiped_API.POSTION_RIGHT_DEVICE, ref device);
+            AlririoReadWriteRegistry.Alririo_Get_ScreenLighting_Device_from_Registry(Alririo_NamePiped_API.POSITION_RIGHT_DEVICE, ref device);
             Assert.Equal(42, led_num);
             Assert.Equal(2, profile);
             Assert.Equal("XB/XV273U S: Port3", device);

@@ -3,7 +3,7 @@ namespace GaltaRia
     /// <summary>
     /// Plain settable data holder; the class itself enforces no defaults or validation.
     /// </summary>
-    class Alririo_Lihgting_Device_Information
+    class Alririo_Lighting_Device_Information
     {
         public string Device_Name { get; set; }
         public bool IsChecked { get; set; }
