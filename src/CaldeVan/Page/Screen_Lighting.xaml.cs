@@ -140,13 +140,13 @@ namespace CaldeVan.Page
 
                 // These registry value names are stored exactly as spelled. Whatever reads them
                 // back must use the same strings.
-                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry("POSTION_LEFT_NUM", Alririo_NamePiped_API.Left_LED_Num);
-                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry("POSTION_RIGHT_NUM", Alririo_NamePiped_API.Right_LED_Num);
-                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry("POSTION_TOP_NUM", Alririo_NamePiped_API.Top_LED_Num);
+                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry(Alririo_NamePiped_API.POSITION_LEFT_NUM, Alririo_NamePiped_API.Left_LED_Num);
+                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry(Alririo_NamePiped_API.POSITION_RIGHT_NUM, Alririo_NamePiped_API.Right_LED_Num);
+                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_LED_Num_to_Registry(Alririo_NamePiped_API.POSITION_TOP_NUM, Alririo_NamePiped_API.Top_LED_Num);
                 AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Profile_to_Registry(Alririo_NamePiped_API.Current_profile);
-                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry("POSTION_LEFT_DEVICE", Alririo_NamePiped_API.Left_Lighting_Device);
-                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry("POSTION_RIGHT_DEVICE", Alririo_NamePiped_API.Right_Lighting_Device);
-                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry("POSTION_TOP_DEVICE", Alririo_NamePiped_API.Top_Lighting_Device);
+                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry(Alririo_NamePiped_API.POSITION_LEFT_DEVICE, Alririo_NamePiped_API.Left_Lighting_Device);
+                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry(Alririo_NamePiped_API.POSITION_RIGHT_DEVICE, Alririo_NamePiped_API.Right_Lighting_Device);
+                AlririoReadWriteRegistry.Alririo_Set_ScreenLighting_Device_to_Registry(Alririo_NamePiped_API.POSITION_TOP_DEVICE, Alririo_NamePiped_API.Top_Lighting_Device);
 
                 // The same shutdown sequence as the close button runs after saving, so Apply both
                 // saves the settings and leaves the page.
