@@ -333,9 +333,6 @@ namespace GaltaRia
             int[] LED_G_XBXV273U = new int[XBXV273U_MAX_LED_Num];
             int[] LED_B_XBXV273U = new int[XBXV273U_MAX_LED_Num];
 
-            DateTime Time_H0 = DateTime.Now;
-            DateTime Time_H1 = DateTime.Now;
-
 
             while (is_control_light)
             {
@@ -369,16 +366,6 @@ namespace GaltaRia
                 // takes effect mid-breath. The value channel is the breath level scaled by the
                 // brightness ratio.
                 ColorSpace_Convert.HsvToRgb(Color_HSV_H, Color_HSV_S, Breath_Intensity * (CaldeVan.MainWindow.Current_Apply_brightness_level / CaldeVan.MainWindow.Max_brightness_level), out Curr_Color_R, out Curr_Color_G, out Curr_Color_B);
-
-                if (Breath_Intensity == 1)
-                {
-                    TimeSpan interval0 = DateTime.Now - Time_H0;
-                    String TimeH0 = interval0.TotalMilliseconds.ToString();
-                }
-                if (Breath_Intensity == 0)
-                {
-                    Time_H0 = DateTime.Now;
-                }
 
                 if (IsEnable_GK300)
                 {
@@ -550,9 +537,6 @@ namespace GaltaRia
             // after the table wraps.
             int i = 1;
 
-            DateTime Time_H0 = DateTime.Now;
-            DateTime Time_H1 = DateTime.Now;
-
             while (is_control_light)
             {
                 // Apply Breathing effect
@@ -582,11 +566,6 @@ namespace GaltaRia
                 ColorSpace_Convert.HsvToRgb(HSV_H, 1, Color_Intensity * (CaldeVan.MainWindow.Current_Apply_brightness_level / CaldeVan.MainWindow.Max_brightness_level), out int R, out int G, out int B);
 
 
-                if (Color_Intensity == 1)
-                {
-                    TimeSpan interval0 = DateTime.Now - Time_H0;
-                    String TimeH0 = interval0.TotalMilliseconds.ToString();
-                }
                 // The next rainbow colour is taken only at zero intensity, so the hue change
                 // happens while the LEDs are dark and is not visible as a jump.
                 if (Color_Intensity == 0)
@@ -594,7 +573,6 @@ namespace GaltaRia
                     ColorSpace_Convert.RgbToHsv(Rainbow_R[i], Rainbow_G[i], Rainbow_B[i], out Color_HSV_H, out Color_HSV_S, out Color_HSV_V);
                     HSV_H = Color_HSV_H;
 
-                    Time_H0 = DateTime.Now;
                     i++;
 
                     // Keeps i within the seven entries of the Rainbow tables.

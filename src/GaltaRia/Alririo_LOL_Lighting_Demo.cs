@@ -86,7 +86,7 @@ namespace GaltaRia
             // Maps a UI level to the bar brightness as level*10+15, capped at 115. Level 10 gives
             // 115, level 5 gives 65, level 0 gives 15, so the result is never below 15 for
             // non-negative levels.
-            int Lumic_Light = (int)(UI_Brightness_Level * 10 + 15);
+            int Lumic_Light = UI_Brightness_Level * 10 + 15;
             if (Lumic_Light > MAX_USB_BRIGHTNESS)
                 return MAX_USB_BRIGHTNESS;
             else
@@ -105,15 +105,15 @@ namespace GaltaRia
             // gives 255, level 1 gives 237 and level 10 gives 75.
             if (lighting_effect == 1 || lighting_effect == 5)//********** 反相
             {
-                Speed = (int)(Original_Speed_Level * (-18) + 255);
+                Speed = Original_Speed_Level * (-18) + 255;
             }
             else if (lighting_effect == 6)
             {
-                Speed = (int)(150 - Original_Speed_Level * 13);
+                Speed = 150 - Original_Speed_Level * 13;
             }
             else
             {
-                Speed = (int)(25 - Original_Speed_Level * 2);
+                Speed = 25 - Original_Speed_Level * 2;
             }
             return Speed;
         }

@@ -690,17 +690,17 @@ namespace GaltaRia
 
             }
 
-            Top_R = (int)(Top_R / MAX_ZONE_NUMBER);
-            Top_G = (int)(Top_G / MAX_ZONE_NUMBER);
-            Top_B = (int)(Top_B / MAX_ZONE_NUMBER);
+            Top_R = Top_R / MAX_ZONE_NUMBER;
+            Top_G = Top_G / MAX_ZONE_NUMBER;
+            Top_B = Top_B / MAX_ZONE_NUMBER;
 
-            Left_R = (int)(Left_R / MAX_ZONE_NUMBER);
-            Left_G = (int)(Left_G / MAX_ZONE_NUMBER);
-            Left_B = (int)(Left_B / MAX_ZONE_NUMBER);
+            Left_R = Left_R / MAX_ZONE_NUMBER;
+            Left_G = Left_G / MAX_ZONE_NUMBER;
+            Left_B = Left_B / MAX_ZONE_NUMBER;
 
-            Right_R = (int)(Right_R / MAX_ZONE_NUMBER);
-            Right_G = (int)(Right_G / MAX_ZONE_NUMBER);
-            Right_B = (int)(Right_B / MAX_ZONE_NUMBER);
+            Right_R = Right_R / MAX_ZONE_NUMBER;
+            Right_G = Right_G / MAX_ZONE_NUMBER;
+            Right_B = Right_B / MAX_ZONE_NUMBER;
 
             // Profile 1 drives only the top device.
             if (Current_profile == HISTOGRAM_PROFILE_1)
@@ -770,16 +770,16 @@ namespace GaltaRia
 
             for (int LED_Number = 0; LED_Number < TOP_ZONE_LED_NUMBER_GB300; LED_Number++)
             {
-                Top_Right_R_Zone_Lighting_GB300[LED_Number] = Top_R_Zone[4 - (int)((double)LED_Number / 2.0 / 2.0)];
-                Top_Right_G_Zone_Lighting_GB300[LED_Number] = Top_G_Zone[4 - (int)((double)LED_Number / 2.0 / 2.0)];
-                Top_Right_B_Zone_Lighting_GB300[LED_Number] = Top_B_Zone[4 - (int)((double)LED_Number / 2.0 / 2.0)];
+                Top_Right_R_Zone_Lighting_GB300[LED_Number] = Top_R_Zone[4 - (int)(LED_Number / 2.0 / 2.0)];
+                Top_Right_G_Zone_Lighting_GB300[LED_Number] = Top_G_Zone[4 - (int)(LED_Number / 2.0 / 2.0)];
+                Top_Right_B_Zone_Lighting_GB300[LED_Number] = Top_B_Zone[4 - (int)(LED_Number / 2.0 / 2.0)];
             }
 
             for (int LED_Number = 0; LED_Number < TOP_LEFT_ZONE_LED_NUMBER_GB300; LED_Number++)
             {
-                Top_Left_R_Zone_Lighting_GB300[LED_Number] = Top_R_Zone[5 + (int)((double)LED_Number / 2.0 / 2.0)];
-                Top_Left_G_Zone_Lighting_GB300[LED_Number] = Top_G_Zone[5 + (int)((double)LED_Number / 2.0 / 2.0)];
-                Top_Left_B_Zone_Lighting_GB300[LED_Number] = Top_B_Zone[5 + (int)((double)LED_Number / 2.0 / 2.0)];
+                Top_Left_R_Zone_Lighting_GB300[LED_Number] = Top_R_Zone[5 + (int)(LED_Number / 2.0 / 2.0)];
+                Top_Left_G_Zone_Lighting_GB300[LED_Number] = Top_G_Zone[5 + (int)(LED_Number / 2.0 / 2.0)];
+                Top_Left_B_Zone_Lighting_GB300[LED_Number] = Top_B_Zone[5 + (int)(LED_Number / 2.0 / 2.0)];
             }
 
         }
