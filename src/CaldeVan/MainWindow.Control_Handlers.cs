@@ -480,8 +480,8 @@ namespace CaldeVan
             else
             {
                 System.Diagnostics.Process Launch_Overwolf =new System.Diagnostics.Process ();
-                Launch_Overwolf.StartInfo.FileName = "C:\\Program Files (x86)\\Overwolf\\OverwolfLauncher.exe";
-                Launch_Overwolf.StartInfo.Arguments = "-launchapp <OVERWOLF_APP_ID>";
+                Launch_Overwolf.StartInfo.FileName = Alririo_Game_Sync.OVERWOLF_INSTALL_PATH;
+                Launch_Overwolf.StartInfo.Arguments = Alririo_Game_Sync.RGB_LIGHT_SENSE_LAUNCH_COMMAND;
                 Launch_Overwolf.Start();
                 Launch_Overwolf.Dispose();
             }

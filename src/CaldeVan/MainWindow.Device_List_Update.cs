@@ -177,7 +177,7 @@ namespace CaldeVan
 
                 // Each device passes its own fixed argument to Enable_Basic_Lighting_Control. The
                 // argument is kept exactly as written.
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(0);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_LUMIC);
 
                 IsEnable_GB100 = true;
                 // The registry is read only after a plug event. If the read fails, the device
@@ -223,7 +223,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(3);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM310);
 
                 IsEnable_GM310 = true;
                 if (Is_USB_Plug_Event)
@@ -259,7 +259,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(8);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM300);
 
                 IsEnable_GM300 = true;
                 if (Is_USB_Plug_Event)
@@ -296,7 +296,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(4);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_K92);
 
                 IsEnable_GK300 = true;
                 if (Is_USB_Plug_Event)
@@ -333,7 +333,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(2);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GH300);
 
                 IsEnable_GH300 = true;
                 if (Is_USB_Plug_Event)
@@ -370,7 +370,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(1);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_X35);
 
                 IsEnable_X35 = true;
                 if (Is_USB_Plug_Event)
@@ -407,7 +407,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(5);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GB300);
 
                 /*switch to GB300*/
                 System.Threading.Thread.Sleep(CURRENT_COLOR_INDEX_OFFSET);
@@ -450,7 +450,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(9);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K);
 
                 IsEnable_CG437K = true;
                 if (Is_USB_Plug_Event)
@@ -489,7 +489,7 @@ namespace CaldeVan
 
                 Current_Connected_Device_Num++;
 
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(CURRENT_COLOR_INDEX_OFFSET);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_XV273U);
 
                 IsEnable_XBXV273U = true;
                 if (Is_USB_Plug_Event)

@@ -405,7 +405,7 @@ namespace CaldeVan
                 // The install state of the companion app decides whether the button offers to
                 // install it or to launch it. Resource lookups are null-checked so a missing
                 // string leaves the old caption in place.
-                GaltaRia.Alririo_Game_Sync.IsInstalled_CaldeVan = GaltaRia.AlririoReadWriteRegistry.IsApplicationInstalled("RGB Light Sense - LOL", ref registry_install_path);
+                GaltaRia.Alririo_Game_Sync.IsInstalled_CaldeVan = GaltaRia.AlririoReadWriteRegistry.IsApplicationInstalled(GaltaRia.Alririo_Game_Sync.APP_CALDEVAN_NAME, ref registry_install_path);
 
                 if (!GaltaRia.Alririo_Game_Sync.IsInstalled_CaldeVan)
                 {

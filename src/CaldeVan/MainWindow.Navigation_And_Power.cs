@@ -412,28 +412,28 @@ namespace CaldeVan
 
             if (IsEnable_GB100)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(0);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_LUMIC);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
 
             }
             if (IsEnable_X35)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(1);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_X35);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if (IsEnable_GH300)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(2);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GH300);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if (IsEnable_GM310)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(3);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM310);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 // These three device types also get a broadcast claiming control for this tool,
@@ -445,7 +445,7 @@ namespace CaldeVan
 
             if (IsEnable_GM300)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(8);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM300);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 Device_Control_by_Alririo();
@@ -455,7 +455,7 @@ namespace CaldeVan
 
             if (IsEnable_GK300)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(4);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_K92);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
                 Device_Control_by_Alririo();
@@ -464,7 +464,7 @@ namespace CaldeVan
             }
             if (IsEnable_GB300)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(5);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GB300);
                 // The short pause separates enabling this device from the Tx/Rx switch call that
                 // follows.
                 Thread.Sleep(5);
@@ -475,14 +475,14 @@ namespace CaldeVan
 
             if (IsEnable_CG437K)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(9);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
 
             if(IsEnable_XBXV273U)
             {
-                Basic_Lighting_Control.Enable_Basic_Lighting_Control(CURRENT_COLOR_INDEX_OFFSET);
+                Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_XV273U);
                 Background_Grid.IsEnabled = true;
                 Background_Grid.Opacity = OPACITY_ENABLE_UI;
             }
@@ -523,24 +523,24 @@ namespace CaldeVan
             Thread.Sleep(CURRENT_COLOR_INDEX_OFFSET);
             if (IsEnable_GB100)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(0);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_LUMIC);
 
             }
             if (IsEnable_X35)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(1);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_X35);
 
             }
 
             if (IsEnable_GH300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(2);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GH300);
 
             }
 
             if (IsEnable_GM310)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(3);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM310);
                 // Hands control of this device type back through the broadcast;
                 // Device_Controlled_by_BRASAZA sends only once while the flag is already set, so
                 // several device types still produce a single message.
@@ -550,31 +550,31 @@ namespace CaldeVan
 
             if (IsEnable_GM300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(8);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM300);
                 Device_Controlled_by_BRASAZA();
 
             }
 
             if (IsEnable_GK300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(4);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_K92);
                 Device_Controlled_by_BRASAZA();
 
             }
             if (IsEnable_GB300)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(5);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GB300);
 
             }
 
             if (IsEnable_CG437K)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(9);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K);
             }
 
             if(IsEnable_XBXV273U)
             {
-                Basic_Lighting_Control.Disable_Basic_Lighting_Control(CURRENT_COLOR_INDEX_OFFSET);
+                Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_XV273U);
             }
             Background_Grid.IsEnabled = false;
             Background_Grid.Opacity = OPACITY_DISABLE_UI;

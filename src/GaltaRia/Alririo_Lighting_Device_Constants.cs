@@ -2,7 +2,6 @@ namespace GaltaRia
 {
     /// <summary>
     /// Device codes passed to Enable_Basic_Lighting_Control and Disable_Basic_Lighting_Control.
-    /// They match the literal codes MainWindow passes for each device.
     /// </summary>
     static class AlririoMainLightingApplication
     {
