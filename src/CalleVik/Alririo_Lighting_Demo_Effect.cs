@@ -139,7 +139,6 @@ namespace CalleVik
                 Basic_Lighting_Control.Set_Lighting_Global_Control(0, 0, Demo_R, Demo_G, Demo_B, 0, 8, 0x00, 1, i);
             }
             LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, MainWindow.HID_Index_of_GM310);
-            DateTime Demo_Start = DateTime.Now;
 
             if (Current_Demo_Mode == Demo_mode_3D_Shifting)
             {
@@ -169,8 +168,6 @@ namespace CalleVik
             {
                 Demo_LOL_Skill2();
             }
-            DateTime Demo_Stop = DateTime.Now;
-            string Demo_Duration = (Demo_Stop - Demo_Start).TotalMilliseconds.ToString();
         }
         private void Shifting_3D()
         {
@@ -393,9 +390,9 @@ namespace CalleVik
                     LED_Control_API.Alririo_Apply_GM310_Lighting_Control(R_GM310, G_GM310, B_GM310, GM310_LED_10_to_18_Hi_Byte, GM310_LED_10_to_18_Low_Byte, GM310_LED_10_to_18_Length, MainWindow.HID_Index_of_GM310);
 
                     //Mouse;
-                    Logitech_R = (int)((double)Demo_R / (double)255 * 100);
-                    Logitech_G = (int)((double)Demo_G / (double)255 * 100);
-                    Logitech_B = (int)((double)Demo_B / (double)255 * 100);
+                    Logitech_R = (int)((double)Demo_R / 255 * 100);
+                    Logitech_G = (int)((double)Demo_G / 255 * 100);
+                    Logitech_B = (int)((double)Demo_B / 255 * 100);
                     LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
                 }
                 else if (count == 1)
@@ -423,9 +420,9 @@ namespace CalleVik
                     LED_Control_API.Alririo_Apply_GM310_Lighting_Control(R_GM310, G_GM310, B_GM310, GM310_LED_10_to_18_Hi_Byte, GM310_LED_10_to_18_Low_Byte, GM310_LED_10_to_18_Length, MainWindow.HID_Index_of_GM310);
 
                     //Mouse;
-                    Logitech_R = (int)((double)Demo_R / (double)255 * 100);
-                    Logitech_G = (int)((double)Demo_G / (double)255 * 100);
-                    Logitech_B = (int)((double)Demo_B / (double)255 * 100);
+                    Logitech_R = (int)((double)Demo_R / 255 * 100);
+                    Logitech_G = (int)((double)Demo_G / 255 * 100);
+                    Logitech_B = (int)((double)Demo_B / 255 * 100);
                     LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
                 }
                 else if (count == 2)
@@ -453,9 +450,9 @@ namespace CalleVik
                     LED_Control_API.Alririo_Apply_GM310_Lighting_Control(R_GM310, G_GM310, B_GM310, GM310_LED_10_to_18_Hi_Byte, GM310_LED_10_to_18_Low_Byte, GM310_LED_10_to_18_Length, MainWindow.HID_Index_of_GM310);
 
                     //Mouse;
-                    Logitech_R = (int)((double)Demo_R / (double)255 * 100);
-                    Logitech_G = (int)((double)Demo_G / (double)255 * 100);
-                    Logitech_B = (int)((double)Demo_B / (double)255 * 100);
+                    Logitech_R = (int)((double)Demo_R / 255 * 100);
+                    Logitech_G = (int)((double)Demo_G / 255 * 100);
+                    Logitech_B = (int)((double)Demo_B / 255 * 100);
                     LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
                 }
                 else if (count == 3)
@@ -483,9 +480,9 @@ namespace CalleVik
                     LED_Control_API.Alririo_Apply_GM310_Lighting_Control(R_GM310, G_GM310, B_GM310, GM310_LED_10_to_18_Hi_Byte, GM310_LED_10_to_18_Low_Byte, GM310_LED_10_to_18_Length, MainWindow.HID_Index_of_GM310);
 
                     //Mouse;
-                    Logitech_R = (int)((double)Demo_R / (double)255 * 100);
-                    Logitech_G = (int)((double)Demo_G / (double)255 * 100);
-                    Logitech_B = (int)((double)Demo_B / (double)255 * 100);
+                    Logitech_R = (int)((double)Demo_R / 255 * 100);
+                    Logitech_G = (int)((double)Demo_G / 255 * 100);
+                    Logitech_B = (int)((double)Demo_B / 255 * 100);
                     LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
                 }
                 else if (count == 4)
@@ -931,7 +928,7 @@ namespace CalleVik
                     LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
                     // This is the same 0 to 100 Logitech scaling, computed inline from Demo_R/G/B.
                     // The light is on for 50 ms.
-                    LedCSharp.LogitechGSDK.LogiLedSetLighting((int)((double)Demo_R / (double)2.55), (int)((double)Demo_G / (double)2.55), (int)((double)Demo_B / (double)2.55));
+                    LedCSharp.LogitechGSDK.LogiLedSetLighting((int)(Demo_R / 2.55), (int)(Demo_G / 2.55), (int)(Demo_B / 2.55));
                     Thread.Sleep(50);
                     LedCSharp.LogitechGSDK.LogiLedSetLighting(0, 0, 0);
                     for (int i = 0; i < Loop_KBKeep_LL_Count; i++)
