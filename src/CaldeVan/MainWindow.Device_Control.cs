@@ -129,7 +129,7 @@ namespace CaldeVan
                 }
                 else if (LightingEffect_combobox.SelectedIndex == (int)Light_Effect_Mode.Neon) // Neon
                 {
-                    LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(Color_Button5_Recent_ID, HID_Index_of_GK300);
+                    LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Filling, HID_Index_of_GK300);
                 }
                 else if (LightingEffect_combobox.SelectedIndex == (int)Light_Effect_Mode.Wave) // Wave
                 {

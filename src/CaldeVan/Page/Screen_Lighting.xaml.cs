@@ -1498,10 +1498,10 @@ namespace CaldeVan.Page
                 Current_demo_device = select_device_string;
 
                 // The GM310 and GK300 calls are made with MainWindow's HID index for that device.
-                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(3, MainWindow.HID_Index_of_GM310);
+                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Static, MainWindow.HID_Index_of_GM310);
                 LED_Control_API.Alririo_Apply_GM310_LED_Enable_Color_Control(0, MainWindow.HID_Index_of_GM310);
                 LED_Control_API.Alririo_Apply_GM310_LED_Color_Control(0, 255, 255, MainWindow.HID_Index_of_GM310);
-                LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(3, MainWindow.HID_Index_of_GM310);
+                LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(Alririo_Basic_Lighting_Control.GM310_MAX_BRIGHTNESS_LEVEL, MainWindow.HID_Index_of_GM310);
 
                 Timer_Demo = new Timer(Timer_Demo_END, null, DEMO_DURATION * 1000, Timeout.Infinite);
             }
@@ -1510,7 +1510,7 @@ namespace CaldeVan.Page
                 Stop_Timer();
                 Current_demo_device = select_device_string;
 
-                LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(1, MainWindow.HID_Index_of_GK300);
+                LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Static, MainWindow.HID_Index_of_GK300);
                 // The four commands are sent 2 ms apart. These sleeps run on the UI thread inside
                 // the click handler.
                 Thread.Sleep(2);
@@ -1518,7 +1518,7 @@ namespace CaldeVan.Page
                 Thread.Sleep(2);
                 LED_Control_API.Alririo_Apply_K92_LED_Color_Control(0, 255, 255, MainWindow.HID_Index_of_GK300);
                 Thread.Sleep(2);
-                LED_Control_API.Alririo_Apply_K92_LED_Brightness_Control(3, MainWindow.HID_Index_of_GK300);
+                LED_Control_API.Alririo_Apply_K92_LED_Brightness_Control(Alririo_Basic_Lighting_Control.GK300_MAX_BRIGHTNESS_LEVEL, MainWindow.HID_Index_of_GK300);
 
                 Timer_Demo = new Timer(Timer_Demo_END, null, DEMO_DURATION * 1000, Timeout.Infinite);
             }
@@ -1646,11 +1646,11 @@ namespace CaldeVan.Page
             {
                 // The GM310 turn-off takes its HID index from LED_Control_API, while the demo used
                 // MainWindow.HID_Index_of_GM310.
-                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
+                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Disable, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
             }
             else if (string.Compare("GK300", Current_demo_device, true) == 0 && MainWindow.IsEnable_GK300)
             {
-                LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(13, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+                LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GK300_Disable, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             }
             else if (string.Compare("X35", Current_demo_device, true) == 0 && MainWindow.IsEnable_X35)
             {
