@@ -138,7 +138,7 @@ namespace CalleVik
                 // count is zero, the loop is skipped.
                 Basic_Lighting_Control.Set_Lighting_Global_Control(0, 0, Demo_R, Demo_G, Demo_B, 0, 8, 0x00, 1, i);
             }
-            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, MainWindow.HID_Index_of_GM310);
+            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Disable, MainWindow.HID_Index_of_GM310);
 
             if (Current_Demo_Mode == Demo_mode_3D_Shifting)
             {
@@ -247,7 +247,7 @@ namespace CalleVik
             Thread.Sleep(500);
 
             //Mouse
-            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, MainWindow.HID_Index_of_GM310);
+            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Disable, MainWindow.HID_Index_of_GM310);
             LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
             Thread.Sleep(5);
             Thread.Sleep(1000);
@@ -630,10 +630,10 @@ namespace CalleVik
                 Thread.Sleep(100);
             }
 
-            // After the sweep, the GM310 is handed to its own light effect 3 at brightness 3,
+            // After the sweep, the GM310 is handed to its own static effect at full brightness,
             // using the demo colour.
-            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(3, MainWindow.HID_Index_of_GM310);
-            LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(3, MainWindow.HID_Index_of_GM310);
+            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Static, MainWindow.HID_Index_of_GM310);
+            LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(Alririo_Basic_Lighting_Control.GM310_MAX_BRIGHTNESS_LEVEL, MainWindow.HID_Index_of_GM310);
             LED_Control_API.Alririo_Apply_GM310_LED_Color_Control(Demo_R, Demo_G, Demo_B, MainWindow.HID_Index_of_GM310);
             //K95
             Set_K92_Color_Row_1(0, 0, 0);
@@ -733,8 +733,8 @@ namespace CalleVik
             LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
 
             //GM310
-            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(3, MainWindow.HID_Index_of_GM310);
-            LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(3, MainWindow.HID_Index_of_GM310);
+            LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Static, MainWindow.HID_Index_of_GM310);
+            LED_Control_API.Alririo_Apply_GM310_LED_Brightness_Control(Alririo_Basic_Lighting_Control.GM310_MAX_BRIGHTNESS_LEVEL, MainWindow.HID_Index_of_GM310);
             LED_Control_API.Alririo_Apply_GM310_LED_Enable_Color_Control(0, MainWindow.HID_Index_of_GM310);
             LED_Control_API.Alririo_Apply_GM310_LED_Color_Control(Demo_R, Demo_G, Demo_B, MainWindow.HID_Index_of_GM310);
             
@@ -818,7 +818,7 @@ namespace CalleVik
                 Thread.Sleep(50);
 
                 //Mouse
-                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, MainWindow.HID_Index_of_GM310);
+                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Disable, MainWindow.HID_Index_of_GM310);
                 LedCSharp.LogitechGSDK.LogiLedSetLighting(Logitech_R, Logitech_G, Logitech_B);
                 Thread.Sleep(5);
                 Thread.Sleep(200);
@@ -925,7 +925,7 @@ namespace CalleVik
                     Thread.Sleep(10);
 
                     //Mouse
-                    LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
+                    LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Disable, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
                     // This is the same 0 to 100 Logitech scaling, computed inline from Demo_R/G/B.
                     // The light is on for 50 ms.
                     LedCSharp.LogitechGSDK.LogiLedSetLighting((int)(Demo_R / 2.55), (int)(Demo_G / 2.55), (int)(Demo_B / 2.55));
