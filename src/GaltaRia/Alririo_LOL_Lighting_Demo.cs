@@ -432,7 +432,7 @@ namespace GaltaRia
                 Thread.Sleep(50);
 
 
-                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(8, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
+                LED_Control_API.Alririo_Apply_GM310_LED_Light_Effect_Control(Alririo_Basic_Lighting_Control.Lighting_Effect_GM310_Disable, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
                 // Dividing by 2.55 rescales 0–255 to the 0–100 range of the Logitech call. For
                 // example, 80 becomes 31 and 225 becomes 88.
                 LedCSharp.LogitechGSDK.LogiLedSetLighting((int)(ALLDevice_Shifting_R / 2.55), (int)(ALLDevice_Shifting_G / 2.55), (int)(ALLDevice_Shifting_B / 2.55));
