@@ -316,8 +316,7 @@ namespace CaldeVan
                 if ((LightingEffect_combobox.SelectedIndex != 1) && (LightingEffect_combobox.SelectedIndex != 5))  //TC3_Luci
                 {
             
-                    // Each enabled port is written separately, with 30 ms between writes. The logo
-                    // port uses Color_Button6_Recent_ID in place of a port-mode constant.
+                    // Each enabled port is written separately, with 30 ms between writes.
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsPort1_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom,GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port1, LightingEffect_combobox.SelectedIndex,
@@ -344,7 +343,7 @@ namespace CaldeVan
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsLOGO_Enabled == true)
                     {
-                        LED_Control_API.Alririo_Apply_GH300_Globa_Control(Color_Button6_Recent_ID, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, LightingEffect_combobox.SelectedIndex,
+                        LED_Control_API.Alririo_Apply_GH300_Globa_Control(GaltaRia.Alririo_Basic_Lighting_Control.HUB_LIGHT_LOGO, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, LightingEffect_combobox.SelectedIndex,
                             Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
                         Thread.Sleep(30);
                     }
@@ -399,7 +398,7 @@ namespace CaldeVan
                     {
                         if ((GH300_LOGO_Restore_Info.Restore_Light_Effect_Index == 1) || (GH300_LOGO_Restore_Info.Restore_Light_Effect_Index == 5))
                         {
-                            LED_Control_API.Alririo_Apply_GH300_Globa_Control(Color_Button6_Recent_ID, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, GH300_LOGO_Restore_Info.Restore_Light_Effect_Index,
+                            LED_Control_API.Alririo_Apply_GH300_Globa_Control(GaltaRia.Alririo_Basic_Lighting_Control.HUB_LIGHT_LOGO, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, GH300_LOGO_Restore_Info.Restore_Light_Effect_Index,
                             GH300_LOGO_Restore_Info.Restore_R, GH300_LOGO_Restore_Info.Restore_G, GH300_LOGO_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Brightness),
                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                             Thread.Sleep(30);
@@ -444,7 +443,7 @@ namespace CaldeVan
                     }
                     if ((GH300_LOGO_Restore_Info.Restore_Light_Effect_Index == 1) || (GH300_LOGO_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
-                        LED_Control_API.Alririo_Apply_GH300_Globa_Control(Color_Button6_Recent_ID, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, GH300_LOGO_Restore_Info.Restore_Light_Effect_Index,
+                        LED_Control_API.Alririo_Apply_GH300_Globa_Control(GaltaRia.Alririo_Basic_Lighting_Control.HUB_LIGHT_LOGO, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, GH300_LOGO_Restore_Info.Restore_Light_Effect_Index,
                         GH300_LOGO_Restore_Info.Restore_R, GH300_LOGO_Restore_Info.Restore_G, GH300_LOGO_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Brightness),
                         Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
                         Thread.Sleep(30);

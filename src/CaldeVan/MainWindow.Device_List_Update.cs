@@ -410,7 +410,7 @@ namespace CaldeVan
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GB300);
 
                 /*switch to GB300*/
-                System.Threading.Thread.Sleep(CURRENT_COLOR_INDEX_OFFSET);
+                System.Threading.Thread.Sleep(10);
                 LED_Control_API.Alririo_Tx_Rx_Switch(0x01, 0x00);
 
                 IsEnable_GB300 = true;

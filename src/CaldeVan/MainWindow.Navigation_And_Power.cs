@@ -518,9 +518,8 @@ namespace CaldeVan
 
 
             Alririo_NamePiped_API.Stop_Lighting_Control_Proc();
-            // Waits after stopping the pipe control before the per-device disable calls; the wait
-            // length reuses CURRENT_COLOR_INDEX_OFFSET.
-            Thread.Sleep(CURRENT_COLOR_INDEX_OFFSET);
+            // Waits 10 ms after stopping the pipe control before the per-device disable calls.
+            Thread.Sleep(10);
             if (IsEnable_GB100)
             {
                 Basic_Lighting_Control.Disable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_LUMIC);
