@@ -93,10 +93,6 @@ namespace CaldeVan
             Current_Device_List.Clear();
             Device_UI_Index = 0;
 
-            // Counts the devices added below. The checkbox layout further down is chosen from
-            // Connected_Device_Number, not from this count.
-            int Current_Connected_Device_Num = 0;
-
             // The light-effect and music-sync objects hold their own copy of each enable flag.
             // These are cleared together with the local flags so neither engine keeps driving a
             // device that is not re-detected.
@@ -173,10 +169,7 @@ namespace CaldeVan
                     Current_Device_List.Add(Device_Information);
                 }
 
-                Current_Connected_Device_Num++;
-
-                // Each device passes its own fixed argument to Enable_Basic_Lighting_Control. The
-                // argument is kept exactly as written.
+                // Each device passes its own device code to Enable_Basic_Lighting_Control.
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_LUMIC);
 
                 IsEnable_GB100 = true;
@@ -221,8 +214,6 @@ namespace CaldeVan
                     Current_Device_List.Add(Device_Information);
                 }
 
-                Current_Connected_Device_Num++;
-
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM310);
 
                 IsEnable_GM310 = true;
@@ -256,8 +247,6 @@ namespace CaldeVan
 
                     Current_Device_List.Add(Device_Information);
                 }
-
-                Current_Connected_Device_Num++;
 
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GM300);
 
@@ -294,8 +283,6 @@ namespace CaldeVan
                     Current_Device_List.Add(Device_Information);
                 }
 
-                Current_Connected_Device_Num++;
-
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_K92);
 
                 IsEnable_GK300 = true;
@@ -330,8 +317,6 @@ namespace CaldeVan
 
                     Current_Device_List.Add(Device_Information);
                 }
-
-                Current_Connected_Device_Num++;
 
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GH300);
 
@@ -368,8 +353,6 @@ namespace CaldeVan
                     Current_Device_List.Add(Device_Information);
                 }
 
-                Current_Connected_Device_Num++;
-
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_X35);
 
                 IsEnable_X35 = true;
@@ -404,8 +387,6 @@ namespace CaldeVan
 
                     Current_Device_List.Add(Device_Information);
                 }
-
-                Current_Connected_Device_Num++;
 
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_GB300);
 
@@ -448,8 +429,6 @@ namespace CaldeVan
                     Current_Device_List.Add(Device_Information);
                 }
 
-                Current_Connected_Device_Num++;
-
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K);
 
                 IsEnable_CG437K = true;
@@ -486,8 +465,6 @@ namespace CaldeVan
 
                     Current_Device_List.Add(Device_Information);
                 }
-
-                Current_Connected_Device_Num++;
 
                 Basic_Lighting_Control.Enable_Basic_Lighting_Control(AlririoMainLightingApplication.LIGHTING_DEVICE_XV273U);
 
@@ -725,7 +702,7 @@ namespace CaldeVan
                 label_Light_Device_7.Visibility = Visibility.Visible;
                 label_Light_Device_7.Content = Current_Connected_Devices_Model_List[6];
             }
-            else if (Alririo_Detect_Lighting_Device.Connected_Device_Number > 7)
+            else if (Alririo_Detect_Lighting_Device.Connected_Device_Number > MAX_NUM_OF_UI_SUPPORTED_DEVICES)
             {
                 /*display first 7 devices*/
                 CheckBox_Light_Device_1.IsEnabled = true;
@@ -860,7 +837,7 @@ namespace CaldeVan
 
             // The left/right buttons appear only when there are more devices than the seven slots
             // can hold.
-            if (Alririo_Detect_Lighting_Device.Connected_Device_Number > 7)
+            if (Alririo_Detect_Lighting_Device.Connected_Device_Number > MAX_NUM_OF_UI_SUPPORTED_DEVICES)
             {
                 button_Select_Left.IsEnabled = true;
                 button_Select_Left.Visibility = Visibility.Visible;

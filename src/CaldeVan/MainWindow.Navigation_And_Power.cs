@@ -28,7 +28,7 @@ namespace CaldeVan
             // index is Connected_Device_Number - 7, so with 10 devices the index runs 0..3 and
             // slot 7 shows device Device_UI_Index + 6 = 9. With seven or fewer devices the
             // condition is never true and nothing moves.
-            if (Device_UI_Index < Alririo_Detect_Lighting_Device.Connected_Device_Number - 7)
+            if (Device_UI_Index < Alririo_Detect_Lighting_Device.Connected_Device_Number - MAX_NUM_OF_UI_SUPPORTED_DEVICES)
             {
                 Device_UI_Index = Device_UI_Index + 1;
 
