@@ -158,10 +158,10 @@ namespace CaldeVan
         private void Get_RGB_from_Color_Picker_for_UI()
         {
             // Add new color, and update the 7th color box
-            if (current_recent_color_index > 6)
+            if (current_recent_color_index > MAX_RECENT_COLOR_INDEX)
             {
                 // shift recent color
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < MAX_RECENT_COLOR_INDEX; i++)
                 {
                     // Once all seven slots are full, the oldest colour in slot 0 is dropped and
                     // the others move down by one. For example, slots [a,b,c,d,e,f,g] become
@@ -172,9 +172,9 @@ namespace CaldeVan
                     Recent_B[i] = Recent_B[i + 1];
                 }
                 // Insert the latest color
-                Recent_R[6] = Color_Picker_R;
-                Recent_G[6] = Color_Picker_G;
-                Recent_B[6] = Color_Picker_B;
+                Recent_R[MAX_RECENT_COLOR_INDEX] = Color_Picker_R;
+                Recent_G[MAX_RECENT_COLOR_INDEX] = Color_Picker_G;
+                Recent_B[MAX_RECENT_COLOR_INDEX] = Color_Picker_B;
 
                 // All seven brushes are rebuilt because every slot shifted. The (byte) cast keeps
                 // only the low 8 bits, so each channel has to be in the range 0 to 255 to show
@@ -358,30 +358,27 @@ namespace CaldeVan
             }
             else if (Color_Button2_Recent.IsChecked == true)
             {
-                // Recent button N maps to the ID named after button N-1, while the first recent
-                // button maps to the offset itself. The range check and the subtraction below
-                // depend on this mapping.
-                current_select_index = Color_Button1_Recent_ID;
+                current_select_index = CURRENT_COLOR_INDEX_OFFSET + 1;
             }
             else if (Color_Button3_Recent.IsChecked == true)
             {
-                current_select_index = Color_Button2_Recent_ID;
+                current_select_index = CURRENT_COLOR_INDEX_OFFSET + 2;
             }
             else if (Color_Button4_Recent.IsChecked == true)
             {
-                current_select_index = Color_Button3_Recent_ID;
+                current_select_index = CURRENT_COLOR_INDEX_OFFSET + 3;
             }
             else if (Color_Button5_Recent.IsChecked == true)
             {
-                current_select_index = Color_Button4_Recent_ID;
+                current_select_index = CURRENT_COLOR_INDEX_OFFSET + 4;
             }
             else if (Color_Button6_Recent.IsChecked == true)
             {
-                current_select_index = Color_Button5_Recent_ID;
+                current_select_index = CURRENT_COLOR_INDEX_OFFSET + 5;
             }
             else if (Color_Button7_Recent.IsChecked == true)
             {
-                current_select_index = Color_Button6_Recent_ID;
+                current_select_index = CURRENT_COLOR_INDEX_OFFSET + 6;
             }
             else
             {
@@ -396,7 +393,7 @@ namespace CaldeVan
                 Current_G = Default_G[current_select_index];
                 Current_B = Default_B[current_select_index];
             }
-            else if (current_select_index >= CURRENT_COLOR_INDEX_OFFSET && current_select_index <= Color_Button6_Recent_ID)
+            else if (current_select_index >= CURRENT_COLOR_INDEX_OFFSET && current_select_index <= CURRENT_COLOR_INDEX_OFFSET + MAX_RECENT_COLOR_INDEX)
             {
                 // Subtracting the offset turns the selection into a slot index in the recent
                 // arrays, where the first recent button gives slot 0.
