@@ -219,8 +219,8 @@ namespace CaldeVan
         /// </summary>
         private Boolean Get_Basic_Setting_From_Registry()
         {
-            Boolean result = false;
-            Boolean Is_Get_Recent_Color = false;
+            Boolean Is_Get_Recent_Colors = false;
+            Boolean Is_Get_Recent_Color_Index = false;
             String Light_Effect = "";
             int Light_Mode = 0;
             int R = 0;
@@ -232,10 +232,10 @@ namespace CaldeVan
             int current_color_id = 0;
             // Recent colour components are filled into the Recent_R/G/B arrays; each entry is cast
             // to byte below, so values above 255 wrap instead of failing.
-            result = AlririoReadWriteRegistry.Alririo_Get_RecentColor_from_Registry(Recent_R, Recent_G, Recent_B);
-            Is_Get_Recent_Color = AlririoReadWriteRegistry.Alririo_Get_Recent_ColorIndex_from_Registry(ref current_color_id);
-            Boolean Result1 = AlririoReadWriteRegistry.AlririoGetBasicControl_from_Registry(ref Light_Effect, ref Light_Mode, ref R, ref G, ref B, ref Brightness, ref Speed, ref Color_Button);
-            if (Result1)
+            Is_Get_Recent_Colors = AlririoReadWriteRegistry.Alririo_Get_RecentColor_from_Registry(Recent_R, Recent_G, Recent_B);
+            Is_Get_Recent_Color_Index = AlririoReadWriteRegistry.Alririo_Get_Recent_ColorIndex_from_Registry(ref current_color_id);
+            Boolean Is_Get_Basic_Control = AlririoReadWriteRegistry.AlririoGetBasicControl_from_Registry(ref Light_Effect, ref Light_Mode, ref R, ref G, ref B, ref Brightness, ref Speed, ref Color_Button);
+            if (Is_Get_Basic_Control)
             {
                 slider_Brightness.Value = Brightness;
                 slider_Speed.Value = Speed;
@@ -248,7 +248,7 @@ namespace CaldeVan
                 Current_Apply_Color_Button = Color_Button;
                 // Recent colour swatches are only refreshed when both the colours and the recent
                 // index were read; otherwise the existing swatch brushes stay.
-                if (result && Is_Get_Recent_Color)
+                if (Is_Get_Recent_Colors && Is_Get_Recent_Color_Index)
                 {
 
 
@@ -397,7 +397,7 @@ namespace CaldeVan
                 Get_Current_Color_Setting_from_UI();
             }
 
-            return Result1;
+            return Is_Get_Basic_Control;
         }
         /// <summary>
         /// Turns lighting control on for each enabled device type with its own device code, then
