@@ -42,7 +42,7 @@ namespace CaldeVan
             v = v * (slider_Brightness.Value / slider_Brightness.Maximum);
             Color_Space_Convert.HsvToRgb(h, s, v, out R, out G, out B);
 
-            int lighteffect_index = 0;
+            int direction = 0;
             int speed = 0;
             int brightness = 0;
            
@@ -54,11 +54,11 @@ namespace CaldeVan
             // recorded.
             if (Toggle_Direction.IsChecked == false)
             {
-                lighteffect_index = 0;
+                direction = 0;
             }
             else
             {
-                lighteffect_index = 1;
+                direction = 1;
             }
 
             if (IsEnable_GB100)
@@ -72,7 +72,7 @@ namespace CaldeVan
                     {
                         // The last argument selects which GB100 unit is addressed, from 0 up to
                         // Num_of_GB100 - 1. When the count is zero, nothing is sent.
-                        Basic_Lighting_Control.Set_Lighting_Global_Control((int)Lighting_Control_Mode.KB_LED,LightingEffect_combobox.SelectedIndex, Current_R, Current_G, Current_B, brightness, speed, lighteffect_index, 0, i1);
+                        Basic_Lighting_Control.Set_Lighting_Global_Control((int)Lighting_Control_Mode.KB_LED,LightingEffect_combobox.SelectedIndex, Current_R, Current_G, Current_B, brightness, speed, direction, 0, i1);
                     }
                 }
 
@@ -96,7 +96,7 @@ namespace CaldeVan
                     {
                         for (int i1 = 0; i1 < Num_of_GB100; i1++)
                         {
-                            Basic_Lighting_Control.Set_Lighting_Global_Control((int)Lighting_Control_Mode.KB_LED, Restore_GB100_Light_Effect_Index, Restore_GB100_R, Restore_GB100_G, Restore_GB100_B, Restore_GB100_Brightness, Restore_GB100_Speed, lighteffect_index, 0, i1);
+                            Basic_Lighting_Control.Set_Lighting_Global_Control((int)Lighting_Control_Mode.KB_LED, Restore_GB100_Light_Effect_Index, Restore_GB100_R, Restore_GB100_G, Restore_GB100_B, Restore_GB100_Brightness, Restore_GB100_Speed, direction, 0, i1);
                         }
                     }
                 }
@@ -109,7 +109,7 @@ namespace CaldeVan
                 // The X35 hub gets its own brightness mapping from the raw slider value, while
                 // speed reuses the value from the keyboard mapping computed above.
                 Basic_Lighting_Control.Set_Lighting_Global_Control((int)Lighting_Control_Mode.HUB_LED, LightingEffect_combobox.SelectedIndex, Current_R, Current_G, Current_B,
-                    Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), speed, lighteffect_index, 0, 0);
+                    Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), speed, direction, 0, 0);
             }
 
            
@@ -247,7 +247,7 @@ namespace CaldeVan
 
                     // GB300 always receives the fixed region constant 3, while the region argument
                     // stays 0.
-                    LED_Control_API.Alririo_Apply_GB300_Global_Control(LightingEffect_combobox.SelectedIndex, GB300_Region, Current_R, Current_G, Current_B, brightness, speed, lighteffect_index, region, 0);
+                    LED_Control_API.Alririo_Apply_GB300_Global_Control(LightingEffect_combobox.SelectedIndex, GB300_Region, Current_R, Current_G, Current_B, brightness, speed, direction, region, 0);
                 }
             }            
 
@@ -320,31 +320,31 @@ namespace CaldeVan
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsPort1_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom,GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port1, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsPort2_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front,GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port2, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsPort3_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port3, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsPort4_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port4, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.GH300_IsLOGO_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control(GaltaRia.Alririo_Basic_Lighting_Control.HUB_LIGHT_LOGO, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                 }
@@ -359,7 +359,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port1, GH300_Port1_Restore_Info.Restore_Light_Effect_Index,
                             GH300_Port1_Restore_Info.Restore_R, GH300_Port1_Restore_Info.Restore_G, GH300_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port1_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port1_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                         
@@ -370,7 +370,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port2, GH300_Port2_Restore_Info.Restore_Light_Effect_Index,
                              GH300_Port2_Restore_Info.Restore_R, GH300_Port2_Restore_Info.Restore_G, GH300_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port2_Restore_Info.Restore_Brightness),
-                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port2_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -380,7 +380,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port3, GH300_Port3_Restore_Info.Restore_Light_Effect_Index,
                             GH300_Port3_Restore_Info.Restore_R, GH300_Port3_Restore_Info.Restore_G, GH300_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port3_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -390,7 +390,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port4, GH300_Port4_Restore_Info.Restore_Light_Effect_Index,
                             GH300_Port4_Restore_Info.Restore_R, GH300_Port4_Restore_Info.Restore_G, GH300_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port4_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port4_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -400,7 +400,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_GH300_Globa_Control(GaltaRia.Alririo_Basic_Lighting_Control.HUB_LIGHT_LOGO, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, GH300_LOGO_Restore_Info.Restore_Light_Effect_Index,
                             GH300_LOGO_Restore_Info.Restore_R, GH300_LOGO_Restore_Info.Restore_G, GH300_LOGO_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -417,35 +417,35 @@ namespace CaldeVan
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port1, GH300_Port1_Restore_Info.Restore_Light_Effect_Index,
                         GH300_Port1_Restore_Info.Restore_R, GH300_Port1_Restore_Info.Restore_G, GH300_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port1_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port1_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((GH300_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (GH300_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port2, GH300_Port2_Restore_Info.Restore_Light_Effect_Index,
                          GH300_Port2_Restore_Info.Restore_R, GH300_Port2_Restore_Info.Restore_G, GH300_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port2_Restore_Info.Restore_Brightness),
-                         Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                         Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port2_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((GH300_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (GH300_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port3, GH300_Port3_Restore_Info.Restore_Light_Effect_Index,
                         GH300_Port3_Restore_Info.Restore_R, GH300_Port3_Restore_Info.Restore_G, GH300_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port3_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port3_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((GH300_Port4_Restore_Info.Restore_Light_Effect_Index == 1) || (GH300_Port4_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_Port4, GH300_Port4_Restore_Info.Restore_Light_Effect_Index,
                         GH300_Port4_Restore_Info.Restore_R, GH300_Port4_Restore_Info.Restore_G, GH300_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_Port4_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_Port4_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((GH300_LOGO_Restore_Info.Restore_Light_Effect_Index == 1) || (GH300_LOGO_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_GH300_Globa_Control(GaltaRia.Alririo_Basic_Lighting_Control.HUB_LIGHT_LOGO, GaltaRia.Alririo_Basic_Lighting_Control.GH300_LED_Num_LOGO, GH300_LOGO_Restore_Info.Restore_Light_Effect_Index,
                         GH300_LOGO_Restore_Info.Restore_R, GH300_LOGO_Restore_Info.Restore_G, GH300_LOGO_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(GH300_LOGO_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                 }
@@ -509,27 +509,27 @@ namespace CaldeVan
                     {
                         
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort2_Enabled == true)
                     {
                         
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);                        
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort3_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.CG437K_IsPort4_Enabled == true)
                     {
                         // Port 4 is the only port without a trailing pause.
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, LightingEffect_combobox.SelectedIndex,
-                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                            Current_R, Current_G, Current_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.HUB_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                     }
                 }
                 else
@@ -543,7 +543,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, CG437K_Port1_Restore_Info.Restore_Light_Effect_Index,
                             CG437K_Port1_Restore_Info.Restore_R, CG437K_Port1_Restore_Info.Restore_G, CG437K_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -553,7 +553,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, CG437K_Port2_Restore_Info.Restore_Light_Effect_Index,
                              CG437K_Port2_Restore_Info.Restore_R, CG437K_Port2_Restore_Info.Restore_G, CG437K_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Brightness),
-                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                             Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -563,7 +563,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, CG437K_Port3_Restore_Info.Restore_Light_Effect_Index,
                             CG437K_Port3_Restore_Info.Restore_R, CG437K_Port3_Restore_Info.Restore_G, CG437K_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -573,7 +573,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, CG437K_Port4_Restore_Info.Restore_Light_Effect_Index,
                             CG437K_Port4_Restore_Info.Restore_R, CG437K_Port4_Restore_Info.Restore_G, CG437K_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -591,28 +591,28 @@ namespace CaldeVan
                     {
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Bottom, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port1, CG437K_Port1_Restore_Info.Restore_Light_Effect_Index,
                         CG437K_Port1_Restore_Info.Restore_R, CG437K_Port1_Restore_Info.Restore_G, CG437K_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port1_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((CG437K_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Front, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port2, CG437K_Port2_Restore_Info.Restore_Light_Effect_Index,
                             CG437K_Port2_Restore_Info.Restore_R, CG437K_Port2_Restore_Info.Restore_G, CG437K_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port2_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((CG437K_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_Left, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port3, CG437K_Port3_Restore_Info.Restore_Light_Effect_Index,
                             CG437K_Port3_Restore_Info.Restore_R, CG437K_Port3_Restore_Info.Restore_G, CG437K_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port3_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((CG437K_Port4_Restore_Info.Restore_Light_Effect_Index == 1) || (CG437K_Port4_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_CG437K_Globa_Control((int)HUB_Control_Mode_Port.Erda_HUB_LED_RIGHT, GaltaRia.Alririo_Basic_Lighting_Control.CG437K_LED_Num_Port4, CG437K_Port4_Restore_Info.Restore_Light_Effect_Index,
                             CG437K_Port4_Restore_Info.Restore_R, CG437K_Port4_Restore_Info.Restore_G, CG437K_Port4_Restore_Info.Restore_B, Basic_Lighting_Control.HUB_Brightness_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.HUB_Speed_Level_Mapping(CG437K_Port4_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                 }
@@ -679,21 +679,21 @@ namespace CaldeVan
                         // Port 1 uses the internal brightness mapping. Ports 2 and 3 use the
                         // external one, and the restore paths follow the same split.
                         LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_BOTTOM, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port1, LightingEffect_combobox.SelectedIndex,
-                        Port1_R, Current_G, Current_B, Basic_Lighting_Control.ENE_Internal_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                        Port1_R, Current_G, Current_B, Basic_Lighting_Control.ENE_Internal_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_IsPort2_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_HDMI, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port2, LightingEffect_combobox.SelectedIndex,
-                        Current_R, Current_G, Current_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                        Current_R, Current_G, Current_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                             
                         Thread.Sleep(30);
                     }
                     if (GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_IsPort3_Enabled == true)
                     {
                         LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_HDC, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port3, LightingEffect_combobox.SelectedIndex,
-                        Current_R, Current_G, Current_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), lighteffect_index, region, 0);
+                        Current_R, Current_G, Current_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping((int)slider_Brightness.Value), Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping((int)slider_Speed.Value), direction, region, 0);
                         Thread.Sleep(30);
                     }
                 }
@@ -708,7 +708,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_BOTTOM, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port1, XBXV273U_Port1_Restore_Info.Restore_Light_Effect_Index,
                             XBXV273U_Port1_Restore_Info.Restore_R, XBXV273U_Port1_Restore_Info.Restore_G, XBXV273U_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.ENE_Internal_Brightness_Level_Mapping(XBXV273U_Port1_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port1_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -718,7 +718,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_HDMI, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port2, XBXV273U_Port2_Restore_Info.Restore_Light_Effect_Index,
                             XBXV273U_Port2_Restore_Info.Restore_R, XBXV273U_Port2_Restore_Info.Restore_G, XBXV273U_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping(XBXV273U_Port2_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port2_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -728,7 +728,7 @@ namespace CaldeVan
                         {
                             LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_HDC, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port3, XBXV273U_Port3_Restore_Info.Restore_Light_Effect_Index,
                             XBXV273U_Port3_Restore_Info.Restore_R, XBXV273U_Port3_Restore_Info.Restore_G, XBXV273U_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping(XBXV273U_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port3_Restore_Info.Restore_Speed), direction, region, 0);
                             Thread.Sleep(30);
                         }
                     }
@@ -747,21 +747,21 @@ namespace CaldeVan
                     {
                         LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_BOTTOM, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port1, XBXV273U_Port1_Restore_Info.Restore_Light_Effect_Index,
                         XBXV273U_Port1_Restore_Info.Restore_R, XBXV273U_Port1_Restore_Info.Restore_G, XBXV273U_Port1_Restore_Info.Restore_B, Basic_Lighting_Control.ENE_Internal_Brightness_Level_Mapping(XBXV273U_Port1_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port1_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port1_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((XBXV273U_Port2_Restore_Info.Restore_Light_Effect_Index == 1) || (XBXV273U_Port2_Restore_Info.Restore_Light_Effect_Index == 5))
                     {
                         LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_HDMI, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port2, XBXV273U_Port2_Restore_Info.Restore_Light_Effect_Index,
                         XBXV273U_Port2_Restore_Info.Restore_R, XBXV273U_Port2_Restore_Info.Restore_G, XBXV273U_Port2_Restore_Info.Restore_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping(XBXV273U_Port2_Restore_Info.Restore_Brightness),
-                        Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port2_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                        Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port2_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                     if ((XBXV273U_Port3_Restore_Info.Restore_Light_Effect_Index == 1) || (XBXV273U_Port3_Restore_Info.Restore_Light_Effect_Index == 5))
                     {                        
                             LED_Control_API.Alririo_Apply_XV273US_Global_Control((int)HUB_Control_Mode_Port.ENE6K77_HDC, GaltaRia.Alririo_Basic_Lighting_Control.XBXV273U_LED_Num_Port3, XBXV273U_Port3_Restore_Info.Restore_Light_Effect_Index,
                             XBXV273U_Port3_Restore_Info.Restore_R, XBXV273U_Port3_Restore_Info.Restore_G, XBXV273U_Port3_Restore_Info.Restore_B, Basic_Lighting_Control.ENE_External_Brightness_Level_Mapping(XBXV273U_Port3_Restore_Info.Restore_Brightness),
-                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port3_Restore_Info.Restore_Speed), lighteffect_index, region, 0);
+                            Basic_Lighting_Control.ENE6K7752UA0_Speed_Level_Mapping(XBXV273U_Port3_Restore_Info.Restore_Speed), direction, region, 0);
                         Thread.Sleep(30);
                     }
                 }
