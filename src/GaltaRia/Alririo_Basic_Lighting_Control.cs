@@ -248,9 +248,7 @@ namespace GaltaRia
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GM300){
                 LED_Control_API.Alririo_Apply_GM300_LED_Light_Effect_Control(Lighting_Effect_GM310_Disable, LED_Control_API.Alririo_Get_GM300_Target_HID_Index());
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GB300){
-                // The 3 has the same value as GB300_ALL_LIGHT_BAR, so the command reaches both
-                // bars.
-                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, 3, 0, 0, 0, 0, 0, 0, 0, 0);
+                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, GB300_ALL_LIGHT_BAR, 0, 0, 0, 0, 0, 0, 0, 0);
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K){
                 LED_Control_API.Alririo_Apply_CG437K_Globa_Control(CG437K_LIGHT_ALL, HUB_MAX_LED_NUM, 0, 0, 0, 0, 0, 0, 0, 0, 0);
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_XV273U)
@@ -297,7 +295,7 @@ namespace GaltaRia
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GB300){
                 // GB300 gets an extra 5 ms wait before its off command.
                 System.Threading.Thread.Sleep(5);
-                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, 3, 0, 0, 0, 0, 0, 0, 0, 0);
+                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, GB300_ALL_LIGHT_BAR, 0, 0, 0, 0, 0, 0, 0, 0);
                 System.Threading.Thread.Sleep(TURN_OFF_LATENCY);
                 LED_Control_API.Alririo_Close_GB300_Control();
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K){

@@ -446,7 +446,7 @@ namespace GaltaRia
 
                 if (IsEnable_GB300)
                 {
-                    LED_Control_API.Alririo_Apply_GB300_Global_Control(0x00, 0x03, Curr_Color_R, Curr_Color_G, Curr_Color_B, 255, 0, 0, 0, 0x00);
+                    LED_Control_API.Alririo_Apply_GB300_Global_Control(0x00, Alririo_Basic_Lighting_Control.GB300_ALL_LIGHT_BAR, Curr_Color_R, Curr_Color_G, Curr_Color_B, 255, 0, 0, 0, 0x00);
                 }
 
                 if (IsEnable_CG437K)
@@ -1121,7 +1121,7 @@ namespace GaltaRia
                     // The pause comes before the GB300 write, so it separates that write from the
                     // previous device's traffic.
                     Thread.Sleep(USB_COMMAND_LATENCY);
-                    LED_Control_API.Alririo_Apply_GB300_Global_Control(0x00, 0x03, Curr_Color_R, Curr_Color_G, Curr_Color_B, 255, 0, 0, 0, 0x00);
+                    LED_Control_API.Alririo_Apply_GB300_Global_Control(0x00, Alririo_Basic_Lighting_Control.GB300_ALL_LIGHT_BAR, Curr_Color_R, Curr_Color_G, Curr_Color_B, 255, 0, 0, 0, 0x00);
                 }
 
                 if (IsEnable_CG437K)

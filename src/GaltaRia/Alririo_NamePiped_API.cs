@@ -530,7 +530,7 @@ namespace GaltaRia
             }
             else if ((string.Compare("GB300", device_name, true) == 0) && (MainWindow.IsEnable_GB300 == true))
             {
-                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, 3,
+                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, Alririo_Basic_Lighting_Control.GB300_ALL_LIGHT_BAR,
                 R, G, B, Lumic_Brightness_Level_Mapping((int)MainWindow.Current_Apply_brightness_level),
                 0x00, 0x00, 0x00, 0x00);
             }
