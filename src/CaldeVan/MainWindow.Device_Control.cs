@@ -28,7 +28,7 @@ namespace CaldeVan
 
             double h = 0, s = 1, v = 1;
             int R = 0, G = 0, B = 0;
-            const int GB300_Region = 3;
+            const int GB300_Region = Alririo_Basic_Lighting_Control.GB300_ALL_LIGHT_BAR;
             int region = 0;
 
             // The brightness slider is applied only to the HSV value, giving R,G,B for the devices
@@ -245,7 +245,7 @@ namespace CaldeVan
                 if ((LightingEffect_combobox.SelectedIndex != 1) && (LightingEffect_combobox.SelectedIndex != 5))  //TC3_Luci
                 {
 
-                    // GB300 always receives the fixed region constant 3, while the region argument
+                    // GB300 always receives both bars as its region, while the region argument
                     // stays 0.
                     LED_Control_API.Alririo_Apply_GB300_Global_Control(LightingEffect_combobox.SelectedIndex, GB300_Region, Current_R, Current_G, Current_B, brightness, speed, direction, region, 0);
                 }

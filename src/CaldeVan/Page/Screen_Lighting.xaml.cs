@@ -1480,7 +1480,7 @@ namespace CaldeVan.Page
                 // stays until the next demo or turn-off call runs for this device.
                 for (int i = 0; i < MainWindow.Num_of_GB100; i++)
                 {
-                    LED_Control_API.Alririo_Apply_Lumic_Global_Control(0, 0, 255, 255, 115, 0, 0, 2, i);
+                    LED_Control_API.Alririo_Apply_Lumic_Global_Control(0, 0, 255, 255, Alririo_Basic_Lighting_Control.MAX_USB_BRIGHTNESS, 0, 0, 2, i);
                 }
             }
             else if (string.Compare("GB300", select_device_string, true) == 0 && MainWindow.IsEnable_GB300)
@@ -1490,7 +1490,7 @@ namespace CaldeVan.Page
 
                 // No timer is started in this branch either, so the GB300 stays lit until
                 // Stop_Timer runs on a later demo.
-                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, 3, 0, 255, 255, 115, 0, 0, 2, 0);
+                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, Alririo_Basic_Lighting_Control.GB300_ALL_LIGHT_BAR, 0, 255, 255, Alririo_Basic_Lighting_Control.MAX_USB_BRIGHTNESS, 0, 0, 2, 0);
             }
             else if (string.Compare("GM310", select_device_string, true) == 0 && MainWindow.IsEnable_GM310)
             {
@@ -1640,7 +1640,7 @@ namespace CaldeVan.Page
             }
             else if (string.Compare("GB300", Current_demo_device, true) == 0 && MainWindow.IsEnable_GB300)
             {
-                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, 3, 0, 0, 0, 0, 0, 0, 0, 0);
+                LED_Control_API.Alririo_Apply_GB300_Global_Control(0, Alririo_Basic_Lighting_Control.GB300_ALL_LIGHT_BAR, 0, 0, 0, 0, 0, 0, 0, 0);
             }
             else if (string.Compare("GM310", Current_demo_device, true) == 0 && MainWindow.IsEnable_GM310)
             {
