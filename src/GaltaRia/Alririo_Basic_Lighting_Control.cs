@@ -246,7 +246,7 @@ namespace GaltaRia
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_K92){
                 LED_Control_API.Alririo_Apply_K92_LED_Light_Effect_Control(Lighting_Effect_GK300_Disable, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GM300){
-                LED_Control_API.Alririo_Apply_GM300_LED_Light_Effect_Control(Lighting_Effect_GM310_Disable, LED_Control_API.Alririo_Get_GM300_Target_HID_Index());
+                LED_Control_API.Alririo_Apply_GM300_LED_Light_Effect_Control(Lighting_Effect_GM300_Disable, LED_Control_API.Alririo_Get_GM300_Target_HID_Index());
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GB300){
                 LED_Control_API.Alririo_Apply_GB300_Global_Control(0, GB300_ALL_LIGHT_BAR, 0, 0, 0, 0, 0, 0, 0, 0);
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_CG437K){
@@ -289,7 +289,7 @@ namespace GaltaRia
                 System.Threading.Thread.Sleep(TURN_OFF_LATENCY);
                 LED_Control_API.Alririo_Close_K92_Control();
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GM300){
-                LED_Control_API.Alririo_Apply_GM300_LED_Light_Effect_Control(Lighting_Effect_GM310_Disable, LED_Control_API.Alririo_Get_GM300_Target_HID_Index());
+                LED_Control_API.Alririo_Apply_GM300_LED_Light_Effect_Control(Lighting_Effect_GM300_Disable, LED_Control_API.Alririo_Get_GM300_Target_HID_Index());
                 System.Threading.Thread.Sleep(TURN_OFF_LATENCY);
                 LED_Control_API.Alririo_Close_GM300_Control();
             }else if (Lighting_Device == AlririoMainLightingApplication.LIGHTING_DEVICE_GB300){
