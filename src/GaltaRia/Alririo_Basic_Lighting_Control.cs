@@ -385,7 +385,7 @@ namespace GaltaRia
         public int Lumic_Brightness_Level_Mapping(int UI_Brightness_Level)
         {
             // 10*level + 15: level 9 gives 105, level 10 gives 115, the cap.
-            int real_brightness = UI_Brightness_Level * 10 + MAX_UI_LEVEL + 5;
+            int real_brightness = UI_Brightness_Level * 10 + 15;
 
             if (real_brightness >= MAX_USB_BRIGHTNESS)
             {
@@ -421,10 +421,10 @@ namespace GaltaRia
                 real_brightness = 0xff;
             }else
             { 
-                 real_brightness = UI_Brightness_Level * 10 + MAX_UI_LEVEL + 5;
+                 real_brightness = UI_Brightness_Level * 10 + 15;
             }
 
-            if (real_brightness >= 115)
+            if (real_brightness >= MAX_ENE_IN_BRIGHTNESS)
             {
                 return MAX_ENE_IN_BRIGHTNESS;
              }
@@ -436,7 +436,7 @@ namespace GaltaRia
         public int ENE_External_Brightness_Level_Mapping(int UI_Brightness_Level)
         {
             // 8*level + 7: level 1 gives 15, level 10 gives 87, exactly MAX_ENE_EX_BRIGHTNESS.
-            int real_brightness = UI_Brightness_Level * (MAX_UI_LEVEL - 2) + (MAX_UI_LEVEL - 3);
+            int real_brightness = UI_Brightness_Level * 8 + 7;
             
             if (real_brightness >= MAX_ENE_EX_BRIGHTNESS)
             {
@@ -452,7 +452,7 @@ namespace GaltaRia
         {
             // 260 - 25*level: level 1 gives 235, level 10 gives 10. Levels 11 and above go
             // negative and are clamped to 0.
-            int real_speed = MAX_BRIGHTNESS - UI_Speed_Level * 25 + 5;
+            int real_speed = 260 - UI_Speed_Level * 25;
             if (real_speed <= 0)
             {
                 return 0;
