@@ -917,19 +917,19 @@ namespace GaltaRia
         /// </summary>
         static void Set_K92_Color(int set_color_R, int set_color_G, int set_color_B)
         {
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0x00, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0x00, MOUSE_BUFFER_SIZE, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0x3F, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0x3F, MOUSE_BUFFER_SIZE, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0x75, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0x75, MOUSE_BUFFER_SIZE, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0xAB, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0xAB, MOUSE_BUFFER_SIZE, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0xE1, 0x36, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, MOUSE_ADDRESS_HIGH_BYTE, 0xE1, 0x36, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x17, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x17, MOUSE_BUFFER_SIZE, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
             Thread.Sleep(1);
-            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x4D, 45, (int)LED_Control_API.Alririo_Get_K92_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_K92_Lighting_Control(set_color_R, set_color_G, set_color_B, 0x01, 0x4D, 45, LED_Control_API.Alririo_Get_K92_Target_HID_Index());
         }
 
         /// <summary>
@@ -944,13 +944,13 @@ namespace GaltaRia
                 Mouse_B[i] = set_color_B;
             }
 
-            LED_Control_API.Alririo_Apply_GM310_Lighting_Control(Mouse_R, Mouse_G, Mouse_B, MOUSE_ADDRESS_HIGH_BYTE, MOUSE_ADDRESS_LOW_BYTE, MOUSE_BUFFER_SIZE, (int)LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_GM310_Lighting_Control(Mouse_R, Mouse_G, Mouse_B, MOUSE_ADDRESS_HIGH_BYTE, MOUSE_ADDRESS_LOW_BYTE, MOUSE_BUFFER_SIZE, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
 
             Mouse_R[0] = set_color_R;
             Mouse_G[0] = set_color_G;
             Mouse_B[0] = set_color_B;
 
-            LED_Control_API.Alririo_Apply_GM310_Lighting_Control(Mouse_R, Mouse_G, Mouse_B, MOUSE_ADDRESS_HIGH_BYTE, MOUSE_BUFFER_SIZE, 3, (int)LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
+            LED_Control_API.Alririo_Apply_GM310_Lighting_Control(Mouse_R, Mouse_G, Mouse_B, MOUSE_ADDRESS_HIGH_BYTE, MOUSE_BUFFER_SIZE, 3, LED_Control_API.Alririo_Get_GM310_Target_HID_Index());
 
         }
     }
